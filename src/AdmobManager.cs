@@ -1,0 +1,60 @@
+using UnityEngine;
+using GoogleMobileAds.Api;
+
+
+public class AdmobManager : MonoBehaviour
+{
+		public AdmobManager ()
+		{
+		}
+
+		/// <summary>
+		/// Each call creates a new top banner; the BannerView is local, so nothing here keeps a
+		/// handle to it.
+		/// </summary>
+		void RequestBanner ()
+		{
+				string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
+		UnityEngine.Debug.Log(adUnitId);
+				BannerView bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Top);
+				// Requests from the simulator and the listed device are served as test ads.
+				AdRequest request = new AdRequest.Builder ()
+						.AddTestDevice(AdRequest.TestDeviceSimulator)
+						.AddTestDevice("YOUR_TEST_DEVICE_ID")
+						.Build ();
+				bannerView.LoadAd (request);
+		}
+
+		/// <summary>
+		/// Builds a fresh interstitial on every call and requests load and show in the same step.
+		/// </summary>
+		void RequestInterstitial ()
+		{
+		string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
+				// Initialize an InterstitialAd.
+		InterstitialAd interstitial = new InterstitialAd(adUnitId); 
+				// Create an empty ad request.
+		AdRequest request = new AdRequest.Builder()
+		.AddTestDevice(AdRequest.TestDeviceSimulator)
+		.AddTestDevice("YOUR_TEST_DEVICE_ID")
+		.Build();
+				// Load the interstitial with the request.
+		interstitial.LoadAd(request);
+        interstitial.Show();
+		}
+
+		public void ShowAdmobBanner ()
+		{
+				RequestBanner ();
+		}
+
+		public void HideAdmobBanner ()
+		{
+		}
+
+		public void ShowAdmobInterstitial ()
+		{
+				RequestInterstitial ();
+		}
+
+}

@@ -1,0 +1,66 @@
+using UnityEngine;
+using admob;
+
+public class AdmobUnity : MonoBehaviour
+{
+
+		public enum FreeItem
+		{
+				Red,
+				ChestGem,
+				Lives
+		}
+
+		/// <summary>
+		/// Changed only by ShowBanner and HideBanner; the banner shown by Initialize leaves it
+		/// false.
+		/// </summary>
+		public static bool isBannerShowing;
+
+		public AdmobUnity ()
+		{
+		}
+
+		void Start ()
+		{
+				Initialize ();
+		}
+
+		public static void Initialize ()
+		{
+				// Registers the banner and interstitial unit IDs; must run before the show and
+				// load calls below.
+				Admob.Instance ().initAdmob ("YOUR_BANNER_AD_UNIT_ID", "YOUR_INTERSTITIAL_AD_UNIT_ID"); //Banner, Interstitial
+				Admob.Instance ().showBannerRelative (AdSize.Banner, AdPosition.TOP_LEFT, 0, "defaultBanner");
+				Admob.Instance ().loadInterstitial ();
+				Admob.Instance ().loadRewardedVideo ("YOUR_REWARDED_AD_UNIT_ID");
+	
+		}
+
+		public static void ShowInterstitial ()
+		{
+				// Runs the full Initialize again, which also shows the default banner and reloads
+				// the ads.
+				Initialize ();
+				Admob.Instance ().showInterstitial ();
+		}
+	
+		public static void HideBanner ()
+		{
+				if (!isBannerShowing)
+						return;	
+				isBannerShowing = false;
+				admob.Admob.Instance ().removeBanner ("defaultBanner");// destroy the banner
+	
+		}
+
+		public static void ShowBanner ()
+		{
+				if (isBannerShowing)
+						return;
+				isBannerShowing = true;
+				admob.Admob.Instance ().showBannerRelative (AdSize.Banner, AdPosition.TOP_LEFT, 0, "defaultBanner");
+		}
+
+
+}
