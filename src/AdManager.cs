@@ -68,6 +68,7 @@ public class AdManager : MonoBehaviour
 										Inventory.Instance [Item.Type.Red].AddAmount (1);
 								Shop.Instance.buttonFreeRed.GetComponent<UnityEngine.UI.Button> ().interactable = false;
 								Hero.CurrentHero.isFreeRedPotion = false;
+								Files.SaveValueIni (Files.SaveField.isFreeRedPotion);
 								Base.Instance.FreeRedPotionTimer.SetActive (true);
 								Base.Instance.PopUpShow ((int)Base.ePopUp.FreeRed);
 								Debug.Log ("Ad Finished. Rewarding player with RedPotion");
@@ -78,6 +79,7 @@ public class AdManager : MonoBehaviour
 										Hero.CurrentHero.AddMoney (Constants.CHEST_GEMS, 2);
 								Shop.Instance.buttonFreeChest.GetComponent<UnityEngine.UI.Button> ().interactable = false;
 								Hero.CurrentHero.isFreeGemChest = false;
+								Files.SaveValueIni (Files.SaveField.isFreeGemChest);
 								Base.Instance.FreeChestTimer.SetActive (true);
 								Base.Instance.PopUpShow ((int)Base.ePopUp.FreeChest);
 								Debug.Log ("Ad Finished. Rewarding player with ChestGem");
@@ -89,6 +91,7 @@ public class AdManager : MonoBehaviour
 								}
 								Shop.Instance.buttonFreeLives.GetComponent<UnityEngine.UI.Button> ().interactable = false;
 								Hero.CurrentHero.isFreeLives = false;
+								Files.SaveValueIni (Files.SaveField.isFreeLives);
 								Base.Instance.FreeLivesTimer.SetActive (true);
 								Base.Instance.PopUpShow ((int)Base.ePopUp.FreeLives);
 								Debug.Log ("Ad Finished. Rewarding player with Lives");

@@ -8,15 +8,16 @@ public class AdmobManager : MonoBehaviour
 		{
 		}
 
+		BannerView bannerView;
+
 		/// <summary>
-		/// Each call creates a new top banner; the BannerView is local, so nothing here keeps a
-		/// handle to it.
+		/// Each call creates a new top banner and keeps it, so HideAdmobBanner can hide it.
 		/// </summary>
 		void RequestBanner ()
 		{
 				string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 		UnityEngine.Debug.Log(adUnitId);
-				BannerView bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Top);
+				bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Top);
 				// Requests from the simulator and the listed device are served as test ads.
 				AdRequest request = new AdRequest.Builder ()
 						.AddTestDevice(AdRequest.TestDeviceSimulator)
@@ -50,6 +51,8 @@ public class AdmobManager : MonoBehaviour
 
 		public void HideAdmobBanner ()
 		{
+				if (bannerView != null)
+						bannerView.Hide ();
 		}
 
 		public void ShowAdmobInterstitial ()

@@ -12,8 +12,7 @@ public class AdmobUnity : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Changed only by ShowBanner and HideBanner; the banner shown by Initialize leaves it
-		/// false.
+		/// Set by Initialize and ShowBanner, cleared by HideBanner.
 		/// </summary>
 		public static bool isBannerShowing;
 
@@ -32,6 +31,7 @@ public class AdmobUnity : MonoBehaviour
 				// load calls below.
 				Admob.Instance ().initAdmob ("YOUR_BANNER_AD_UNIT_ID", "YOUR_INTERSTITIAL_AD_UNIT_ID"); //Banner, Interstitial
 				Admob.Instance ().showBannerRelative (AdSize.Banner, AdPosition.TOP_LEFT, 0, "defaultBanner");
+				isBannerShowing = true;
 				Admob.Instance ().loadInterstitial ();
 				Admob.Instance ().loadRewardedVideo ("YOUR_REWARDED_AD_UNIT_ID");
 	

@@ -267,10 +267,10 @@ public class Base : MonoBehaviour
 						Popup.CreatePopup ("Congratulations! You get 5 Lives for free!", "Ok", null, string.Empty, null);
 						break;
 				case 3:
-						// Watching goes through Shop.ShowAdForFree with Shop.eFree.Lives; Cancel
-						// has no action attached.
+						// Watching goes through Shop.ShowAdForFree with AdManager.eFree.Lives;
+						// Cancel has no action attached.
 						Popup.CreatePopup ("Do you want to watch a short video to restore your 5 lives for free or wait 1 hour?", "Watch video", delegate {
-								Shop.Instance.ShowAdForFree ((int)Shop.eFree.Lives);
+								Shop.Instance.ShowAdForFree ((int)AdManager.eFree.Lives);
 						}, "Cancel", null);
 						break;
 				case 4:
@@ -404,6 +404,9 @@ public class Base : MonoBehaviour
 				Hero.CurrentHero.isFreeRedPotion = true;
 				Hero.CurrentHero.isFreeGemChest = true;
 				Hero.CurrentHero.isFreeLives = true;
+				Files.SaveValueIni (Files.SaveField.isFreeRedPotion);
+				Files.SaveValueIni (Files.SaveField.isFreeGemChest);
+				Files.SaveValueIni (Files.SaveField.isFreeLives);
 				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeRed.GetComponent<UnityEngine.UI.Button> ().interactable = true;
 				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeChest.GetComponent<UnityEngine.UI.Button> ().interactable = true;
 	

@@ -268,21 +268,19 @@ public class Files : MonoBehaviour
 					parser.WriteValue(Enc.Code("Skills"), Enc.Code("scrollSwordsSpeed1"), Enc.Code(Scrolls.SwordsSpeed1));
 					break;
 				case SaveField.redPotion:								// 'проводка' кол-ва кр. зелий
-					// Inventory slots 0 to 4 are read in the order red, blue, green, sur, kun,
-					// matching the order of these enum members.
-					parser.WriteValue(Enc.Code("Items"), Enc.Code("redPotion"), Enc.Code(Inventory.Instance[0].Amount));
+					parser.WriteValue(Enc.Code("Items"), Enc.Code("redPotion"), Enc.Code(Inventory.Instance[Item.Type.Red].Amount));
 					break;
 				case SaveField.bluePotion:								// 'проводка' кол-ва синих зелий
-					parser.WriteValue(Enc.Code("Items"), Enc.Code("bluePotion"), Enc.Code(Inventory.Instance[1].Amount));
+					parser.WriteValue(Enc.Code("Items"), Enc.Code("bluePotion"), Enc.Code(Inventory.Instance[Item.Type.Blue].Amount));
 					break;
 				case SaveField.greenPotion:								// 'проводка' кол-ва зелен. зелий
-					parser.WriteValue(Enc.Code("Items"), Enc.Code("greenPotion"), Enc.Code(Inventory.Instance[2].Amount));
+					parser.WriteValue(Enc.Code("Items"), Enc.Code("greenPotion"), Enc.Code(Inventory.Instance[Item.Type.Green].Amount));
 					break;
 				case SaveField.sur:										// 'проводка' кол-ва sur
-					parser.WriteValue(Enc.Code("Items"), Enc.Code("sur"), Enc.Code(Inventory.Instance[3].Amount));
+					parser.WriteValue(Enc.Code("Items"), Enc.Code("sur"), Enc.Code(Inventory.Instance[Item.Type.Sur].Amount));
 					break;
 				case SaveField.kun:										// 'проводка' кол-ва kun
-					parser.WriteValue(Enc.Code("Items"), Enc.Code("kun"), Enc.Code(Inventory.Instance[4].Amount));
+					parser.WriteValue(Enc.Code("Items"), Enc.Code("kun"), Enc.Code(Inventory.Instance[Item.Type.Kun].Amount));
 					break;
 				case SaveField.joystick:								// 'проводка' положения джойстика
 					// The dropdown index is saved as an int, so reordering its options changes
@@ -327,10 +325,8 @@ public class Files : MonoBehaviour
 	/// </remarks>
 	public static void SaveInventoryIni(int id)
 	{
-		// This relies on redPotion, bluePotion, greenPotion, sur and kun being declared in this
-		// order. For example, id 3 gives redPotion + 3 = sur. Ids outside 0 to 4 land on unrelated
-		// fields, such as id 5 on activeLevels.
-		SaveValueIni(SaveField.redPotion + id);
+		// The ids follow Item.Type: Sur, Kun, Red, Green, Blue.
+		SaveValueIni(new[] { SaveField.sur, SaveField.kun, SaveField.redPotion, SaveField.greenPotion, SaveField.bluePotion }[id]);
 	}
 	
 	// properties
@@ -460,7 +456,7 @@ public class Files : MonoBehaviour
 
 			integerValue              = parser.ReadValue(Enc.Code("Skills"), Enc.Code("speed"), Enc.Code(Constants.DEFAULT_SKILLS_SPEED));
 			Hero.CurrentHero.Info.Speed         = Enc.Code(integerValue);
-			integerValue              = parser.ReadValue(Enc.Code("Skills"), Enc.Code("redHP"), Enc.Code(Constants.DEFAULT_SKILLS_RED_HP));
+			integerValue              = parser.ReadValue(Enc.Code("Skills"), Enc.Code("redHp"), Enc.Code(Constants.DEFAULT_SKILLS_RED_HP));
 			Hero.CurrentHero.Info.RedHp         = Enc.Code(integerValue);
 			integerValue              = parser.ReadValue(Enc.Code("Skills"), Enc.Code("blueDuration"), Enc.Code(Constants.DEFAULT_SKILLS_BLUE_DURATION));
 			Hero.CurrentHero.Info.BlueDuration  = Enc.Code(integerValue);

@@ -187,14 +187,14 @@ public class Hero : MonoBehaviour
         GameUI.RefreshLivesAmount();
     }
     /// <summary>
-    /// Runs only while the restore delay has passed since lives hit zero, resetting lives to the
-    /// default count.
+    /// Waits until the restore delay has passed since lives hit zero, then resets lives to the
+    /// default count once, unless they came back some other way meanwhile.
     /// </summary>
     private IEnumerator TimerToRestoreLives(){
-        while(timeWhenLivesNull <= Base.Instance.secondsNow - Constants.TIME_TO_RESTORE_LIVES){
-            SetLives(Constants.DEFAULT_HERO_LIVES);
+        while(CurrentHero.Info.Lives <= 0 && timeWhenLivesNull > Base.Instance.secondsNow - Constants.TIME_TO_RESTORE_LIVES){
             yield return null;
         }
+        if(CurrentHero.Info.Lives <= 0) SetLives(Constants.DEFAULT_HERO_LIVES);
     }
     public void SetLives(int SetedLives)
     {
@@ -384,7 +384,7 @@ public class Hero : MonoBehaviour
         {
             case Item.Type.Sur:
                 if(TimeInvisibleRemaining > 0 || FreezeMove > 0 || timeReloadAttack > 0 || !Base.startedGame) return;
-                if (Inventory.Instance[3].Amount <= 0) return;
+                if (Inventory.Instance[Item.Type.Sur].Amount <= 0) return;
 
                 Instantiate(Inventory.Instance[type].prefab, new Vector2(SpawnSur.position.x + 1, SpawnSur.position.y), Quaternion.identity);
                 timeReloadAttack = Constants.TIME_RELOAD_ATTACK;
@@ -394,7 +394,7 @@ public class Hero : MonoBehaviour
                 break;
             case Item.Type.Kun:
                 if(TimeInvisibleRemaining > 0 || FreezeMove > 0 || timeReloadAttack > 0 || !Base.startedGame) return;
-                if (Inventory.Instance[4].Amount <= 0) return;
+                if (Inventory.Instance[Item.Type.Kun].Amount <= 0) return;
 
                 Vector2 v = new Vector2(CurrentHero.Info.deltaMovement.x, CurrentHero.Info.deltaMovement.y);
                 v.Normalize();

@@ -119,6 +119,9 @@ public class HeroCollider : MonoBehaviour
 
             Music.Instance.StairsStepsSound();
             Time.timeScale = 0;
+            Files.SaveValueIni(Files.SaveField.scrollHealth1);
+            Files.SaveValueIni(Files.SaveField.scrollHealth2);
+            Files.SaveValueIni(Files.SaveField.scrollSwordsSpeed1);
             Scrolls.IsTaked = false;
             Base.Instance.Joystick.GetComponent<CnControls.SimpleJoystick>().AxisValuesToNull();
 

@@ -55,9 +55,9 @@ public class Music : MonoBehaviour
 
     public void SetVolumeBackProperties()
     {
-        // The chained assignment stores the slider value in volumeBack and applies it to the
-        // background source in one step.
-        Back_AudioSource.GetComponent<AudioSource>().volume = volumeBack = Base.Instance.VolumeBackSlider.GetComponent<Slider>().value;
+        // The chained assignment stores the slider's 0–100 value as 0–1 in volumeBack and applies
+        // it to the background source in one step.
+        Back_AudioSource.GetComponent<AudioSource>().volume = volumeBack = Base.Instance.VolumeBackSlider.GetComponent<Slider>().value / 100;
     }
 
     public void SetVolumeBack(float volume)
@@ -67,7 +67,7 @@ public class Music : MonoBehaviour
 
     public void SetVolumeEffectsProperties()
     {
-        volumeEffects = Base.Instance.VolumeEffectsSlider.GetComponent<Slider>().value;
+        volumeEffects = Base.Instance.VolumeEffectsSlider.GetComponent<Slider>().value / 100;
     }
 
     public void SetVolumeEffects(float volume)

@@ -29,6 +29,8 @@ public class Skills : MonoBehaviour
                 Hero.CurrentHero.Info.livesUnlim = true;
                 break;
         }
+        // Cases 0 to 3 follow kunDistance, kunPotion, surDouble and livesUnlim in SaveField.
+        Files.SaveValueIni(Files.SaveField.kunDistance + id);
 
         Hero.GetComponent<Hero>().AddMoney(-Constants.SKILLS_COSTS[id]);
         RefreshSkills();

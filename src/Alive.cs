@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Marks a living thing that the player can target.
+/// </summary>
+public class Alive : MonoBehaviour
+{
+}
