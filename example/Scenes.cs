@@ -358,6 +358,7 @@ public static class Scenes
         baseObject.AddComponent<Controller>();
         button("ExitButton", home.transform, new UnityAction[] { core.Exit });
         button("ResourcesButton", home.transform, new UnityAction[] { core.GetResourcesTest });
+        button("ApplyButton", settings.transform, new UnityAction[] { baseObject.GetComponent<Files>().SavePropertiesIni });
         button("ShowBannerButton", extra.transform, new UnityAction[] { admob.ShowAdmobBanner });
         button("HideBannerButton", extra.transform, new UnityAction[] { admob.HideAdmobBanner });
         button("ShowInterstitialButton", extra.transform, new UnityAction[] { admob.ShowAdmobInterstitial });

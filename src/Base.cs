@@ -281,9 +281,9 @@ public class Base : MonoBehaviour
 
 		public static GameObject[] FindGameObjectsByName (string name)
 		{
-				// Scans every loaded GameObject on each call; FindObjectsOfType skips inactive
-				// ones.
-				return System.Array.FindAll (Object.FindObjectsOfType (typeof(GameObject)) as GameObject[], p => p.name == name);
+				// Scans every loaded GameObject on each call, inactive ones included, so hidden
+				// texts are found too.
+				return System.Array.FindAll (Object.FindObjectsOfType (typeof(GameObject), true) as GameObject[], p => p.name == name);
 		}
 		
 		public static T[] FindComponentsByName<T>(string name)
@@ -394,8 +394,8 @@ public class Base : MonoBehaviour
 
 
 		/// <summary>
-		/// Restores daily state: 5 lives, full health and all three free items. Only the red and
-		/// chest shop buttons are re-enabled here.
+		/// Restores daily state: 5 lives, full health and all three free items, with their shop
+		/// buttons re-enabled.
 		/// </summary>
 		public void ResetDay ()
 		{
@@ -409,6 +409,7 @@ public class Base : MonoBehaviour
 				Files.SaveValueIni (Files.SaveField.isFreeLives);
 				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeRed.GetComponent<UnityEngine.UI.Button> ().interactable = true;
 				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeChest.GetComponent<UnityEngine.UI.Button> ().interactable = true;
+				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeLives.GetComponent<UnityEngine.UI.Button> ().interactable = true;
 	
 		}
 

@@ -69,9 +69,9 @@ public class HeroMovement : MonoBehaviour
         if(Scrolls.SwordsSpeed1) HeroAnimator.speed = 1 * Constants.SCROLL_SWORDS_FACTOR_SPEED;
 
         Music.Instance.SwordSound();
-        StartCoroutine(SwordAttackAnimation());
         // Movement freeze and sword lifetime start from the same duration.
         hero.FreezeMove = hero.SwordActive = Constants.TIME_FREEZE_SWORDS_ATTACK;
+        StartCoroutine(SwordAttackAnimation());
     }
 
     /// <summary>

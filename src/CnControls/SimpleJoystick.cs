@@ -29,12 +29,15 @@ namespace CnControls
 
 		public static SimpleJoystick Instance { get; private set; }
 
+		private Vector3 baseRest;
+
 		private void Awake()
 		{
 			if (!Instance)
 			{
 				Instance = this;
 			}
+			baseRest = JoystickBase.localPosition;
 		}
 
 		public void OnPointerDown(PointerEventData eventData)
@@ -73,6 +76,8 @@ namespace CnControls
 
 		public void OnPointerUp(PointerEventData eventData)
 		{
+			// The base goes back to where it rests, as the finger may have moved it.
+			JoystickBase.localPosition = baseRest;
 			AxisValuesToNull();
 		}
 

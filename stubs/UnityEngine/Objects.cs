@@ -44,13 +44,13 @@ namespace UnityEngine
             if (go) Engine.Root(go).kept = true;
         }
 
-        /// <summary>The active objects of the scene of exactly that type, in an array of that type.</summary>
-        public static Object[] FindObjectsOfType(Type type)
+        /// <summary>The objects of the scene of that type (active ones only unless asked), in an array of that type.</summary>
+        public static Object[] FindObjectsOfType(Type type, bool includeInactive = false)
         {
             var found = new List<Object>();
             foreach (GameObject go in Engine.SceneObjects())
             {
-                if (!go.activeInHierarchy) continue;
+                if (!includeInactive && !go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.components)
                     if (type.IsInstanceOfType(c)) found.Add(c);

@@ -1,0 +1,226 @@
+using CnControls;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+public class ShopAndSaveTests
+{
+    static HeroInfo Info => Hero.CurrentHero.Info;
+
+    static int Amount(Item.Type type) => Inventory.Instance[type].Amount;
+
+    static bool Usable(string button) => Play.Get<Button>(button).interactable;
+
+    /// <summary>Runs whole seconds of frames, as a long wait on a phone would.</summary>
+    static void Pass(int seconds)
+    {
+        for (int i = 0; i < seconds; i++) Engine.Step(1f);
+    }
+
+    [Fact]
+    public void TheShopShowsTheChosenItemAndBuysIt()
+    {
+        Play.Start();
+        Play.Run("click ShopButton", "click ChooseKun");
+        Assert.Same(Inventory.Instance[Item.Type.Kun].sprite, Play.Get<Image>("ItemImage").sprite);
+        Assert.Equal("Kunai: five knives fly out in a fan", Play.Text("Description"));
+        Play.Run("click BuyButton");
+        Assert.Equal(4, Amount(Item.Type.Kun));
+        Assert.Equal("4", Play.Text("KunAmount"));
+        Assert.Equal("1085", Play.Text("Coins"));
+    }
+
+    [Fact]
+    public void ABoughtSkillGreysOutAndIsKeptAfterARestart()
+    {
+        string save = Play.Start();
+        Play.Run("click ShopButton", "click Skill0Button");
+        Assert.True(Info.kunDistance);
+        Assert.Equal("800", Play.Text("Coins"));
+        Assert.False(Usable("Skill0Button"));
+        Play.Start(save);
+        Play.Run("click ShopButton");
+        Assert.True(Info.kunDistance);
+        Assert.False(Usable("Skill0Button"));
+        Assert.True(Usable("Skill1Button"));
+    }
+
+    [Fact]
+    public void FreeRewardsComeForAVideoWithAPopupAndATimer()
+    {
+        Play.Start();
+        Play.Run("click ShopButton", "click FreeRedButton");
+        Assert.Equal(2, Amount(Item.Type.Red));
+        Assert.Equal("Congratulations! You get Red Potion for free! Come again tomorrow", Play.Text("Text"));
+        Play.Run("click LeftButton", "click FreeChestButton", "click LeftButton", "wait 2");
+        Assert.Equal("1130", Play.Text("Coins"));
+        Assert.False(Usable("FreeRedButton") || Usable("FreeChestButton"));
+        Assert.Matches(@"^\(23:59:5\d\)$", Play.Text("FreeRedTimer"));
+
+        Hero.CurrentHero.SetLives(0);
+        Play.Run("click HomeButton", "click PlayButton", "click Level1Button");
+        Assert.StartsWith("Do you want to watch a short video", Play.Text("Text"));
+        Play.Run("click LeftButton");
+        Assert.Equal(5, Info.Lives);
+        Assert.Equal("Congratulations! You get 5 Lives for free!", Play.Text("Text"));
+        Assert.False(Usable("FreeLivesButton"));
+    }
+
+    [Fact]
+    public void LivesShowTheirCountAndTimerAndANewDayRefillsThem()
+    {
+        Play.Start();
+        Assert.Equal("5", Play.Text("LivesMenu"));
+        Base.Instance.secondsNow = 0;
+        Hero.CurrentHero.SetLives(0);
+        Pass(600);
+        Assert.Equal("0", Play.Text("LivesMenu"));
+        Assert.Equal("0", Play.Text("Life"));
+        Assert.Equal("(0:50:00)", Play.Text("LivesTimerMenu"));
+
+        // A new day, as Web finds it at start.
+        Base.Instance.currentDate = "2000-01-01";
+        Host.Find("Base").GetComponent<Web>().Start().MoveNext();
+        Assert.Equal("5", Play.Text("LivesMenu"));
+        Assert.False(Host.Find("LivesTimerMenu").activeSelf);
+    }
+
+    [Fact]
+    public void SettingsAreAppliedSavedAndLoadedAtStart()
+    {
+        string save = Play.Start();
+        Play.Run("click SettingsButton", "drop JoystickDrop 2", "slide VolumeBackSlider 40", "slide VolumeEffectsSlider 70", "slide ZoomSlider 1");
+        Assert.False(SimpleJoystick.Instance.MoveBase);
+        Play.Run("click ApplyButton");
+        Assert.True(SimpleJoystick.Instance.MoveBase && SimpleJoystick.Instance.SnapsToFinger);
+        Assert.Equal(0.4f, Play.Get<AudioSource>("BackAudio").volume, 3);
+        Assert.Equal(0.7f, Music.Instance.volumeEffects, 3);
+        Assert.Equal(12f, Play.Get<Camera>("MainCamera").orthographicSize);
+
+        Play.Start(save);
+        Assert.Equal("Dynamic", Play.Text("JoystickDropText"));
+        Assert.True(SimpleJoystick.Instance.MoveBase && SimpleJoystick.Instance.SnapsToFinger);
+        Assert.Equal(40f, Play.Get<Slider>("VolumeBackSlider").value);
+        Assert.Equal(0.4f, Play.Get<AudioSource>("BackAudio").volume, 3);
+        Assert.Equal(0.7f, Music.Instance.volumeEffects, 3);
+        Assert.Equal(1f, Play.Get<Slider>("ZoomSlider").value);
+        Assert.Equal(12f, Play.Get<Camera>("MainCamera").orthographicSize);
+    }
+
+    [Fact]
+    public void MoneyItemsAndUsedRewardsComeBackAfterARestart()
+    {
+        string save = Play.Start();
+        Play.Run("click ShopButton", "click ChooseBlue", "click BuyButton", "click FreeChestButton", "click LeftButton");
+        Assert.Equal(1105, Info.Money);
+        Play.Start(save);
+        Assert.Equal(1105 + 1000, Info.Money); // the developer line adds 1000 at every start
+        Assert.Equal(2, Amount(Item.Type.Blue));
+        Assert.False(Hero.CurrentHero.isFreeGemChest);
+        Play.Run("click ShopButton");
+        Assert.False(Usable("FreeChestButton"));
+        Assert.True(Usable("FreeRedButton"));
+    }
+
+    [Fact]
+    public void PurchasesAreRefusedWhenMoneyIsShortOrTheAmountIsAt99()
+    {
+        Play.Start();
+        Play.Run("click ShopButton", "click ChooseRed");
+        Hero.CurrentHero.SetMoney(19);
+        Play.Run("click BuyButton");
+        Assert.Equal(1, Amount(Item.Type.Red));
+        Assert.Equal(19, Info.Money);
+
+        Hero.CurrentHero.SetMoney(1000);
+        Inventory.Instance[Item.Type.Red].SetAmount(98);
+        Play.Run("click BuyButton", "click BuyButton");
+        Assert.Equal(99, Amount(Item.Type.Red));
+        Assert.Equal(980, Info.Money);
+
+        Hero.CurrentHero.SetMoney(599);
+        Play.Run("click Skill3Button");
+        Assert.Equal("menus: Extra", Play.Menus);
+        Assert.False(Info.livesUnlim);
+        Assert.Equal(599, Info.Money);
+    }
+
+    [Fact]
+    public void FreeRewardsNeedAWatchedVideoAndComeOnceADay()
+    {
+        string save = Play.Start();
+        Play.Run("click ShopButton");
+        try
+        {
+            Advertisement.result = ShowResult.Skipped;
+            Play.Run("click FreeRedButton");
+            Advertisement.result = ShowResult.Failed;
+            Play.Run("click FreeChestButton");
+        }
+        finally
+        {
+            Advertisement.result = ShowResult.Finished;
+        }
+        Assert.Equal(1, Amount(Item.Type.Red));
+        Assert.Equal(1100, Info.Money);
+        Assert.True(Usable("FreeRedButton") && Usable("FreeChestButton"));
+        Assert.Null(Host.Find("Text"));
+
+        Play.Run("click FreeLivesButton", "click LeftButton");
+        Hero.CurrentHero.SetLives(0);
+        Play.Run("click HomeButton", "click PlayButton", "click Level1Button");
+        Assert.Null(Host.Find("Text")); // no second offer
+        Shop.Instance.ShowAdForFree((int)AdManager.eFree.Lives); // as a death at zero lives does
+        Assert.Equal(0, Info.Lives);
+
+        Base.Instance.currentDate = "2000-01-01";
+        Files.SaveValueIni(Files.SaveField.lastEnterDate);
+        Play.Start(save);
+        Play.Run("click ShopButton", "click FreeLivesButton");
+        Assert.Equal(10, Info.Lives);
+    }
+
+    [Fact]
+    public void TheSaveKeepsEachItemCountRedHpSkillsAndScrolls()
+    {
+        string save = Play.Start();
+        for (int i = 0; i < 5; i++) Inventory.Instance[i].SetAmount(11 + i);
+        Info.RedHp = 3;
+        Hero.CurrentHero.SetMoney(3000);
+        Play.Run("click ShopButton", "click Skill1Button", "click Skill2Button", "click Skill3Button");
+        // The flags a finished level saves.
+        Scrolls.Health1 = Scrolls.Health2 = Scrolls.SwordsSpeed1 = true;
+        Files.SaveValueIni(Files.SaveField.scrollHealth1);
+        Files.SaveValueIni(Files.SaveField.scrollHealth2);
+        Files.SaveValueIni(Files.SaveField.scrollSwordsSpeed1);
+
+        Play.Start(save);
+        for (int i = 0; i < 5; i++) Assert.Equal(11 + i, Inventory.Instance[i].Amount);
+        Assert.Equal("13", Play.Text("RedAmount"));
+        Assert.Equal(3, Info.RedHp);
+        Assert.Equal(new[] { false, true, true, true }, new[] { Info.kunDistance, Info.kunPotion, Info.surDouble, Info.livesUnlim });
+        Assert.False(Host.Find("Life").activeSelf);
+        Assert.Equal(4f, Info.HealthMax);
+        Assert.True(Scrolls.SwordsSpeed1);
+    }
+
+    [Fact]
+    public void LivesComeBackOnceAnHourAfterTheyHitZero()
+    {
+        Play.Start();
+        Base.Instance.secondsNow = 0;
+        Hero.CurrentHero.SetLives(0);
+        Pass(3590);
+        Assert.Equal(0, Info.Lives);
+        Assert.Equal("(0:00:10)", Play.Text("LivesTimerMenu"));
+        Pass(20);
+        Assert.Equal(5, Info.Lives);
+        Assert.Equal("5", Play.Text("LivesMenu"));
+        Assert.False(Host.Find("LivesTimerMenu").activeSelf);
+
+        Hero.CurrentHero.AddLives(-1);
+        Pass(3700);
+        Assert.Equal(4, Info.Lives);
+    }
+}
