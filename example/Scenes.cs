@@ -189,6 +189,7 @@ public static class Scenes
             useButtons[i] = MakeButton(ItemNames[i] + "Button", gui.transform, null, () => Hero.CurrentHero.UseItem(id));
             amountTexts[i] = MakeText(ItemNames[i] + "Amount", useButtons[i].transform);
         }
+        MakeButton("PauseButton", gui.transform, null, () => UI.Instance.ShowMenu(UI.Menu.Pause));
         GameObject joystickObject = MakeUI("Joystick", gui.transform, -300, -150);
         SimpleJoystick joystick = joystickObject.AddComponent<SimpleJoystick>();
         Image joystickBase = MakeImage("JoystickBase", joystickObject.transform);

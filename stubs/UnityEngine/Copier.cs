@@ -55,7 +55,7 @@ namespace UnityEngine
             for (Type t = from.GetType(); t != typeof(Component); t = t.BaseType)
                 foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (field.IsNotSerialized || field.IsInitOnly) continue;
+                    if (field.IsDefined(typeof(NonSerializedAttribute)) || field.IsInitOnly) continue;
                     if (!engine && !field.IsPublic && field.GetCustomAttribute<SerializeField>() == null) continue;
                     object value = field.GetValue(from);
                     if (value is UnityEvent) value = new UnityEvent();
