@@ -129,7 +129,7 @@ public static class Scenes
         string[] sounds = Enum.GetNames(typeof(Music.Sound));
         music.Sounds = Array.ConvertAll(sounds, name => new AudioClip(name, 0.5f));
         music.Back_AudioSource = Make("BackAudio", musicObject.transform);
-        music.Back_AudioSource.AddComponent<AudioSource>();
+        music.Back_AudioSource.AddComponent<AudioSource>().clip = music.Sounds[(int)Music.Sound.main];
 
         Make("NinjaPoint").AddComponent<NinjaPoint>();
 
@@ -262,6 +262,8 @@ public static class Scenes
         volumeEffects.onValueChanged.AddListener(v => Music.Instance.SetVolumeEffectsProperties());
         MakeText("ZoomText", settings.transform);
         Slider zoom = MakeUI("ZoomSlider", settings.transform).AddComponent<Slider>();
+        volumeBack.maxValue = volumeEffects.maxValue = 100;
+        zoom.maxValue = 3;
         foreach (Slider slider in new[] { volumeBack, volumeEffects, zoom }) slider.onValueChanged.AddListener(v => Music.Instance.SliderSound());
         GameObject helpObject = MakeUI("Help", settings.transform);
         Help help = helpObject.AddComponent<Help>();
@@ -294,6 +296,7 @@ public static class Scenes
         GameObject pause = MakeUI("Pause", mainMenu.transform);
         MakeText("PauseText", pause.transform);
         button("ContinueButton", pause.transform, new UnityAction[] { () => UI.Instance.ShowMenu(UI.Menu.GUI) });
+        homeButton(pause.transform);
 
         GameObject shopObject = MakeUI("Shop", mainMenu.transform);
         Shop shop = shopObject.AddComponent<Shop>();
@@ -343,8 +346,6 @@ public static class Scenes
 
         GameObject splash = MakeUI("Splash", null);
         splash.AddComponent<SplashScreens>().SplashScreen = new[] { MakeImage("SplashBackground", splash.transform).gameObject, MakeImage("SplashLogo", splash.transform).gameObject };
-
-        Make("Tour").AddComponent<GUI_Button>();
 
         // The hub, last, so its Start runs after the others.
         GameObject baseObject = Make("Base");
@@ -428,10 +429,11 @@ public static class Scenes
         return go;
     }
 
-    /// <summary>Level1…Level18 share one layout; LevelBoss1 is the boss's room.</summary>
+    /// <summary>Level1…Level18 share one layout; LevelBoss1 is the boss's room; each holds the Tour.</summary>
     public static void BuildLevel(string name)
     {
         Make("Start");
+        Make("Tour").AddComponent<GUI_Button>();
         if (name == "LevelBoss1")
         {
             Make("LevelStart").AddComponent<LevelStartBoss>();

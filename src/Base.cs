@@ -395,7 +395,7 @@ public class Base : MonoBehaviour
 
 		/// <summary>
 		/// Restores daily state: 5 lives, full health and all three free items, with their shop
-		/// buttons re-enabled.
+		/// buttons re-enabled and their timers hidden.
 		/// </summary>
 		public void ResetDay ()
 		{
@@ -410,6 +410,9 @@ public class Base : MonoBehaviour
 				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeRed.GetComponent<UnityEngine.UI.Button> ().interactable = true;
 				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeChest.GetComponent<UnityEngine.UI.Button> ().interactable = true;
 				UI.Instance.menus [(int)UI.Menu.Shop].GetComponent<Shop> ().buttonFreeLives.GetComponent<UnityEngine.UI.Button> ().interactable = true;
+				FreeRedPotionTimer.SetActive (false);
+				FreeChestTimer.SetActive (false);
+				FreeLivesTimer.SetActive (false);
 	
 		}
 

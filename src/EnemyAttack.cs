@@ -28,4 +28,14 @@ public class EnemyAttack : MonoBehaviour {
             transform.parent.GetComponent<Animator>().SetBool("attack", true);
         }
     }
+
+    void OnTriggerExit2D(Collider2D other) {
+        // Leaving the reach ends the attack: the reverse of what OnTriggerStay2D sets.
+        if (transform.parent.GetComponent<Enemy>().isDead) return;
+        if (other.gameObject.tag == "Player") {
+            transform.parent.GetComponent<Enemy>().TriggerAttack = false;
+            transform.parent.GetComponent<Animator>().SetBool("attack", false);
+            transform.parent.GetComponent<Animator>().SetBool("walk", true);
+        }
+    }
 }

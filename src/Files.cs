@@ -421,11 +421,12 @@ public class Files : MonoBehaviour
 			boolValue                 = parser.ReadValue(Enc.Code("Base"), Enc.Code("isFreeRedPotion"), Enc.Code(Constants.DEFAULT_BASE_IS_FREE_RED_POTION));
 			Hero.CurrentHero.isFreeRedPotion = Enc.Code(boolValue);
 			// A false flag means the free reward has already been taken, so its shop button on
-			// menus[5] is disabled.
+			// menus[5] is disabled and its timer shown.
 			if (!Hero.CurrentHero.isFreeRedPotion)
 			{
 				UI.Instance.menus[5].GetComponent<Shop>().buttonFreeRed.GetComponent<Button>().interactable = false;
 				Hero.CurrentHero.isFreeRedPotion = false;
+				Base.Instance.FreeRedPotionTimer.SetActive(true);
 			}
 			boolValue                 = parser.ReadValue(Enc.Code("Base"), Enc.Code("isFreeGemChest"), Enc.Code(Constants.DEFAULT_BASE_IS_FREE_GEM_CHEST));
 			Hero.CurrentHero.isFreeGemChest  = Enc.Code(boolValue);
@@ -433,6 +434,7 @@ public class Files : MonoBehaviour
 			{
 				UI.Instance.menus[5].GetComponent<Shop>().buttonFreeChest.GetComponent<Button>().interactable = false;
 				Hero.CurrentHero.isFreeGemChest = false;
+				Base.Instance.FreeChestTimer.SetActive(true);
 			}
 			boolValue                 = parser.ReadValue(Enc.Code("Base"), Enc.Code("isFreeLives"), Enc.Code(Constants.DEFAULT_BASE_IS_FREE_LIVES));
 			Hero.CurrentHero.isFreeLives     = Enc.Code(boolValue);
@@ -440,6 +442,7 @@ public class Files : MonoBehaviour
 			{
 				UI.Instance.menus[5].GetComponent<Shop>().buttonFreeLives.GetComponent<Button>().interactable = false;
 				Hero.CurrentHero.isFreeLives = false;
+				Base.Instance.FreeLivesTimer.SetActive(true);
 			}
 			stringValue               = parser.ReadValue(Enc.Code("Base"), Enc.Code("timeWhenLivesNull"), Enc.Code(Constants.DEFAULT_BASE_TIME_WHEN_LIVES_NULL));
 			Hero.CurrentHero.timeWhenLivesNull    = Enc.Code(integerValue);
@@ -539,10 +542,6 @@ public class Files : MonoBehaviour
 		// This sits outside the try block, so the properties are applied again even when the
 		// loading above throws.
 		Instance.LoadPropertiesIni();
-
-		Base.ActiveLevels = 18;			// test
-		Hero.CurrentHero.SetLives(5);	// test
-		Hero.CurrentHero.AddMoney(1000, -1);	// test
 	}
 	
 	/// <summary>

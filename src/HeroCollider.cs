@@ -35,6 +35,7 @@ public class HeroCollider : MonoBehaviour
                     Inventory.Instance[Item.Type.Blue].AddAmount(1);
                     break;
             }
+            Music.Instance.TakePotionSound();
             Destroy(temp);
         }
 

@@ -110,7 +110,7 @@ public class CombatTests
         Play.Run("click SwordButton", "wait 0.1");
         Assert.True(Hero.CurrentHero.Sword.activeSelf);
         Assert.True(Play.Get<Enemy>("Skeleton1").isDead);
-        Assert.Equal("1101", Play.Text("Coins"));
+        Assert.Equal("101", Play.Text("Coins"));
         Assert.Equal(4, Play.Get<Enemy>("Skeleton4").Health);
         Play.Run("wait 1");
         Assert.False(Hero.CurrentHero.Sword.activeSelf);

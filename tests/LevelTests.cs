@@ -41,6 +41,19 @@ public class LevelTests
     }
 
     [Fact]
+    public void EnemyStopsHurtingOnceTheHeroLeavesItsReach()
+    {
+        Play.Start();
+        Play.Level(1);
+        Go(0, 6);
+        Until(() => H.Info.Health == 1);
+        Go(0, -3);
+        Host.Wait(2);
+        Assert.Equal(1, H.Info.Health);
+        Assert.False(Play.Get<Enemy>("Skeleton1").TriggerAttack);
+    }
+
+    [Fact]
     public void InvisibleHeroIsNeitherNoticedNorHitUntilItShowsAgain()
     {
         Play.Start();
@@ -74,7 +87,7 @@ public class LevelTests
         Host.Wait(0.2f);
         skeleton.ApplyDamage(3);
         Assert.True(skeleton.isDead);
-        Assert.Equal("1105", Play.Text("Coins"));
+        Assert.Equal("105", Play.Text("Coins"));
         Host.Wait(10.1f);
         Assert.Null(Host.Find("Skeleton4"));
     }
@@ -124,10 +137,10 @@ public class LevelTests
         Assert.Contains("sound: takeScroll", printed);
         Assert.Equal(2, H.Info.Health);
         Assert.True(Scrolls.Health1);
-        Assert.Equal("1101", Play.Text("Coins"));
+        Assert.Equal("101", Play.Text("Coins"));
         H.AddHealth(-2);
         Assert.Equal(0, H.Info.MoneyBuf);
-        Assert.Equal("1100", Play.Text("Coins"));
+        Assert.Equal("100", Play.Text("Coins"));
         Assert.False(Scrolls.Health1);
         Play.Run("click Level5Button", "wait 0.1");
         Assert.NotNull(Host.Find("ScrollHealth1"));
@@ -140,19 +153,20 @@ public class LevelTests
         Play.Level(1);
         string printed = Play.Printed(() => Play.Run("stick 1 0", "wait 4.3", "stick 0 0"));
         Assert.Equal(1 + 3 + 10, H.Info.MoneyBuf);
-        Assert.Equal(1100, H.Info.Money);
-        Assert.Equal("1114", Play.Text("Coins"));
+        Assert.Equal(100, H.Info.Money);
+        Assert.Equal("114", Play.Text("Coins"));
         string[] amounts = { "RedAmount", "GreenAmount", "BlueAmount", "SurAmount", "KunAmount" };
         Assert.Equal(new[] { "2", "2", "2", "4", "5" }, amounts.Select(Play.Text));
         Assert.Empty(new[] { "Coin", "Gem", "PotionRed", "AmmoBox1" }.SelectMany(Named));
         Assert.False(Host.Find("Treasure_Coins").activeSelf);
-        foreach (string sound in new[] { "coinsAdd1", "takeAmmo", "coinsAdd2" }) Assert.Contains("sound: " + sound, printed);
+        foreach (string sound in new[] { "coinsAdd1", "takePotion", "takeAmmo", "coinsAdd2" }) Assert.Contains("sound: " + sound, printed);
     }
 
     [Fact]
     public void ChestHoldsGoldUpToLevel15AndGemsAfterOnceAndTheSwordScrollIsTaken()
     {
         Play.Start();
+        Base.ActiveLevels = 16;
         Play.Level(15);
         Assert.True(Host.Find("Treasure_Coins").activeSelf);
         Go(8, 0);
@@ -178,7 +192,7 @@ public class LevelTests
         Play.Level(1);
         Go(2, 0);
         string printed = Play.Printed(() => Go(11, 0));
-        Assert.Equal(1101, H.Info.Money);
+        Assert.Equal(101, H.Info.Money);
         Assert.Equal(0, H.Info.MoneyBuf);
         Assert.Equal(2, Base.ActiveLevels);
         Assert.Contains("ad: interstitial shown", printed);
@@ -337,7 +351,7 @@ public class LevelTests
     public void TourButtonsMoveTheTourToTheirPlacesOverTwoAndAHalfSeconds()
     {
         Play.Start();
-        Play.Run("key Escape", "click ContinueButton");
+        Play.Level(1);
         GUI_Button tour = Play.Get<GUI_Button>("Tour");
         Play.Run("gui Forest", "wait 1.25");
         Assert.InRange(tour.transform.position.x / tour.PosForest.x, 0.45f, 0.55f);
@@ -355,10 +369,11 @@ public class LevelTests
     public void TourMovesOnlyWhileTimeRunsAndIgnoresPressesMidMove()
     {
         Play.Start();
+        Play.Level(1);
         GUI_Button tour = Play.Get<GUI_Button>("Tour");
-        Play.Run("gui Forest", "wait 3");
+        Play.Run("key Escape", "gui Forest", "wait 3");
         Assert.Equal(Vector3.zero, tour.transform.position);
-        Play.Run("key Escape", "click ContinueButton", "wait 1", "gui House", "wait 2");
+        Play.Run("click ContinueButton", "wait 1", "gui House", "wait 2");
         Assert.Equal(tour.PosForest, tour.transform.position);
     }
 }

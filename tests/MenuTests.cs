@@ -71,9 +71,11 @@ public class MenuTests
     }
 
     [Fact]
-    public void EscapePausesTheLevelAndContinueResumes()
+    public void EscapePausesTheLevelContinueResumesAndHomeLeadsHome()
     {
         Play.Start();
+        Play.Run("key Escape", "click HomeButton");
+        Assert.Equal("menus: Home", Play.Menus);
         Play.Level(1);
         Assert.Equal(1, Time.timeScale);
         Play.Run("key Escape");
@@ -148,9 +150,9 @@ public class MenuTests
     [Fact]
     public void ButtonsClickLevelsAndHomeSwitchTheTrackAndTheSliderSetsEffectsVolume()
     {
-        Play.Start();
+        Assert.StartsWith(Lines("sound: main"), Play.Printed(() => Play.Start()));
         Assert.Equal(Lines("sound: click"), Play.Printed(() => Play.Run("click PlayButton")));
-        Assert.Equal(Lines("sound: main", "sound: click"), Play.Printed(() => Play.Run("click HomeButton")));
+        Assert.Equal(Lines("sound: click"), Play.Printed(() => Play.Run("click HomeButton")));
         Play.Run("click SettingsButton", "slide VolumeEffectsSlider 40");
         Assert.Equal(0.4f, Music.Instance.PlayAudio(Music.Instance.Sounds[0]).volume, 3);
         Play.Run("click HomeButton");
@@ -175,8 +177,6 @@ public class MenuTests
         };
         foreach (var (play, clip) in effects) Assert.Equal(Lines("sound: " + clip), Play.Printed(play));
         Assert.Equal("", Play.Printed(() => { m.CoinsSound(3); m.ChangeBackSound(2); }));
-        Play.Run("click PlayButton", "click HomeButton", "click PlayButton");
-        Assert.DoesNotContain("sound: main", Play.Printed(() => Play.Run("click HomeButton")));
         Play.Run("click SettingsButton", "slide VolumeBackSlider 25");
         Assert.Equal(0.25f, Play.Get<AudioSource>("BackAudio").volume, 3);
         Play.Run("click HomeButton");
@@ -283,7 +283,7 @@ public class MenuTests
         Assert.False(AdmobUnity.isBannerShowing);
         Assert.Equal("1600", Play.Text("Coins"));
         Play.Start(save);
-        Assert.Equal(2600, Hero.CurrentHero.Info.Money);
+        Assert.Equal(1600, Hero.CurrentHero.Info.Money);
     }
 
     [Fact]
@@ -292,11 +292,11 @@ public class MenuTests
         string save = Play.Start();
         Hero.CurrentHero.SetLives(0);
         Assert.Contains("sound: coinsAdd2", Play.Printed(() => Play.Run("click ResourcesButton")));
-        Assert.Equal("2100", Play.Text("Coins"));
+        Assert.Equal("1100", Play.Text("Coins"));
         Assert.Equal("5", Play.Text("LivesMenu"));
         Assert.False(Host.Find("LivesTimerMenu").activeSelf);
         Play.Start(save);
-        Assert.Equal(3100, Hero.CurrentHero.Info.Money);
+        Assert.Equal(1100, Hero.CurrentHero.Info.Money);
         Assert.Equal(5, Hero.CurrentHero.Info.Lives);
     }
 }

@@ -24,8 +24,10 @@ static class Play
         foreach (string command in commands) Assert.Null(Host.Run(command));
     }
 
+    /// <summary>From Home, with the level unlocked as a save that reached it holds.</summary>
     public static void Level(int id)
     {
+        if (Base.ActiveLevels < id) Base.ActiveLevels = id;
         Run("click PlayButton", "click Level" + id + "Button");
         Host.Wait(0.1f);
     }

@@ -1,3 +1,5 @@
+using System;
+using System.Linq;
 using CnControls;
 using UnityEngine;
 using UnityEngine.Advertisements;
@@ -28,14 +30,14 @@ public class ShopAndSaveTests
         Play.Run("click BuyButton");
         Assert.Equal(4, Amount(Item.Type.Kun));
         Assert.Equal("4", Play.Text("KunAmount"));
-        Assert.Equal("1085", Play.Text("Coins"));
+        Assert.Equal("85", Play.Text("Coins"));
     }
 
     [Fact]
     public void ABoughtSkillGreysOutAndIsKeptAfterARestart()
     {
         string save = Play.Start();
-        Play.Run("click ShopButton", "click Skill0Button");
+        Play.Run("click ResourcesButton", "click ShopButton", "click Skill0Button");
         Assert.True(Info.kunDistance);
         Assert.Equal("800", Play.Text("Coins"));
         Assert.False(Usable("Skill0Button"));
@@ -54,9 +56,11 @@ public class ShopAndSaveTests
         Assert.Equal(2, Amount(Item.Type.Red));
         Assert.Equal("Congratulations! You get Red Potion for free! Come again tomorrow", Play.Text("Text"));
         Play.Run("click LeftButton", "click FreeChestButton", "click LeftButton", "wait 2");
-        Assert.Equal("1130", Play.Text("Coins"));
+        Assert.Equal("130", Play.Text("Coins"));
         Assert.False(Usable("FreeRedButton") || Usable("FreeChestButton"));
-        Assert.Matches(@"^\(23:59:5\d\)$", Play.Text("FreeRedTimer"));
+        // Down to midnight: "(H:MM:SS)"
+        int[] left = Play.Text("FreeRedTimer").Trim('(', ')').Split(':').Select(int.Parse).ToArray();
+        Assert.InRange(left[0] * 3600 + left[1] * 60 + left[2] - (86400 - DateTime.Now.TimeOfDay.TotalSeconds), -3, 3);
 
         Hero.CurrentHero.SetLives(0);
         Play.Run("click HomeButton", "click PlayButton", "click Level1Button");
@@ -113,14 +117,19 @@ public class ShopAndSaveTests
     {
         string save = Play.Start();
         Play.Run("click ShopButton", "click ChooseBlue", "click BuyButton", "click FreeChestButton", "click LeftButton");
-        Assert.Equal(1105, Info.Money);
+        Assert.Equal(105, Info.Money);
+        Base.ActiveLevels = 3;
+        Hero.CurrentHero.AddLives(-2);
         Play.Start(save);
-        Assert.Equal(1105 + 1000, Info.Money); // the developer line adds 1000 at every start
+        Assert.Equal(105, Info.Money);
+        Assert.Equal((3, 3), (Base.ActiveLevels, Info.Lives));
         Assert.Equal(2, Amount(Item.Type.Blue));
         Assert.False(Hero.CurrentHero.isFreeGemChest);
         Play.Run("click ShopButton");
         Assert.False(Usable("FreeChestButton"));
         Assert.True(Usable("FreeRedButton"));
+        Assert.True(Host.Find("FreeChestTimer").activeSelf);
+        Assert.False(Host.Find("FreeRedTimer").activeSelf);
     }
 
     [Fact]
@@ -163,7 +172,7 @@ public class ShopAndSaveTests
             Advertisement.result = ShowResult.Finished;
         }
         Assert.Equal(1, Amount(Item.Type.Red));
-        Assert.Equal(1100, Info.Money);
+        Assert.Equal(100, Info.Money);
         Assert.True(Usable("FreeRedButton") && Usable("FreeChestButton"));
         Assert.Null(Host.Find("Text"));
 
@@ -177,6 +186,7 @@ public class ShopAndSaveTests
         Base.Instance.currentDate = "2000-01-01";
         Files.SaveValueIni(Files.SaveField.lastEnterDate);
         Play.Start(save);
+        Assert.False(Host.Find("FreeLivesTimer").activeSelf);
         Play.Run("click ShopButton", "click FreeLivesButton");
         Assert.Equal(10, Info.Lives);
     }
@@ -206,9 +216,13 @@ public class ShopAndSaveTests
     }
 
     [Fact]
-    public void LivesComeBackOnceAnHourAfterTheyHitZero()
+    public void LivesComeBackOnceAnHourAfterTheyHitZeroAndZeroSurvivesARestart()
     {
-        Play.Start();
+        string save = Play.Start();
+        Hero.CurrentHero.SetLives(0);
+        Play.Start(save);
+        Assert.Equal(0, Info.Lives);
+        Assert.True(Host.Find("LivesTimerMenu").activeSelf);
         Base.Instance.secondsNow = 0;
         Hero.CurrentHero.SetLives(0);
         Pass(3590);

@@ -27,9 +27,19 @@ namespace UnityEngine
     {
         public AudioClip clip;
         public float volume = 1;
+        public bool playOnAwake = true;
+        [NonSerialized] internal bool awoken;
 
         /// <summary>Prints what it plays.</summary>
         public void Play() => Console.WriteLine("sound: " + (clip == null ? "none" : clip.name));
+
+        /// <summary>Plays its clip, if it has one, the first time its object wakes in the scene.</summary>
+        internal void Wake()
+        {
+            if (awoken) return;
+            awoken = true;
+            if (playOnAwake && clip != null) Play();
+        }
     }
 
     public class Renderer : Component

@@ -83,10 +83,11 @@ namespace UnityEngine.UI
         public UnityEvent onClick = new UnityEvent();
     }
 
-    /// <summary>Setting a new value sends it to onValueChanged, as in the engine.</summary>
+    /// <summary>A new value, kept within minValue..maxValue, is sent to onValueChanged, as in the engine.</summary>
     public class Slider : Behaviour
     {
         float current;
+        public float minValue, maxValue = 1;
         public UnityEvent<float> onValueChanged = new UnityEvent<float>();
 
         public float value
@@ -94,6 +95,7 @@ namespace UnityEngine.UI
             get => current;
             set
             {
+                value = Mathf.Clamp(value, minValue, maxValue);
                 if (current == value) return;
                 current = value;
                 onValueChanged.Invoke(value);
