@@ -284,7 +284,7 @@ public static class Scenes
         {
             Text page = MakeText("Help" + i + "Text", help.ScrollView.transform);
             page.gameObject.AddComponent<ContentSizeFitter>();
-            ((RectTransform)page.transform).SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, heights[i]);
+            page.preferredHeight = heights[i];
             help.HelpTexts[i] = page.gameObject;
             page.gameObject.SetActive(i == 0);
         }

@@ -34,7 +34,7 @@ public class AdManager : MonoBehaviour
 				if (!Instance) {
 						Instance = this;
 				}
-				Advertisement.Initialize (androidGameId, false);
+				Advertisement.Initialize (Application.platform == RuntimePlatform.IPhonePlayer ? iosGameId : androidGameId, false);
 		}
 
 		public static void ShowAd (int item, string placementId = "rewardedVideo")

@@ -11,12 +11,14 @@ public class AdmobManager : MonoBehaviour
 		BannerView bannerView;
 
 		/// <summary>
-		/// Each call creates a new top banner and keeps it, so HideAdmobBanner can hide it.
+		/// Each call replaces the kept top banner with a new one, so HideAdmobBanner can hide it.
 		/// </summary>
 		void RequestBanner ()
 		{
 				string adUnitId = "YOUR_BANNER_AD_UNIT_ID";
 		UnityEngine.Debug.Log(adUnitId);
+				if (bannerView != null)
+						bannerView.Destroy ();
 				bannerView = new BannerView (adUnitId, AdSize.Banner, AdPosition.Top);
 				// Requests from the simulator and the listed device are served as test ads.
 				AdRequest request = new AdRequest.Builder ()
@@ -27,7 +29,7 @@ public class AdmobManager : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Builds a fresh interstitial on every call and requests load and show in the same step.
+		/// Builds a fresh interstitial on every call, loads it and shows it once it has loaded.
 		/// </summary>
 		void RequestInterstitial ()
 		{
@@ -39,9 +41,9 @@ public class AdmobManager : MonoBehaviour
 		.AddTestDevice(AdRequest.TestDeviceSimulator)
 		.AddTestDevice("YOUR_TEST_DEVICE_ID")
 		.Build();
-				// Load the interstitial with the request.
+				// Load the interstitial with the request; it is shown when the load ends.
+		interstitial.OnAdLoaded += (sender, args) => interstitial.Show();
 		interstitial.LoadAd(request);
-        interstitial.Show();
 		}
 
 		public void ShowAdmobBanner ()

@@ -39,10 +39,9 @@ public class AdmobUnity : MonoBehaviour
 
 		public static void ShowInterstitial ()
 		{
-				// Runs the full Initialize again, which also shows the default banner and reloads
-				// the ads.
-				Initialize ();
+				// Shows the interstitial loaded before (by Initialize at first), then loads the next.
 				Admob.Instance ().showInterstitial ();
+				Admob.Instance ().loadInterstitial ();
 		}
 	
 		public static void HideBanner ()

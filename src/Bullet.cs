@@ -20,11 +20,12 @@ public class Bullet : MonoBehaviour {
         // The 0.25 offset from the pivot is the orbit radius. At zero the star would only spin in
         // place.
         this.gameObject.transform.position = new Vector2(this.gameObject.transform.position.x +0.25f, this.gameObject.transform.position.y);
-        // The lifetime doubles from 0.8 s to 1.6 s when the upgrade is owned.
+        // The lifetime doubles from 0.8 s to 1.6 s when the upgrade is owned. The pivot goes with
+        // the star, its child.
         if(Hero.CurrentHero.Info.surDouble == true)
-            Destroy (this.gameObject, Constants.SUR_LIFE_TIME_UPGRADE);
+            Destroy (SurFix, Constants.SUR_LIFE_TIME_UPGRADE);
         else
-            Destroy (this.gameObject, Constants.SUR_LIFE_TIME_DEFAULT);
+            Destroy (SurFix, Constants.SUR_LIFE_TIME_DEFAULT);
 	}
 
     void Update() {

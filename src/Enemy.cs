@@ -12,7 +12,8 @@ public class Enemy : MonoBehaviour {
     private byte idEnemy = 0;
 
     /// <summary>
-    /// Shared list of every enemy for EnemiesStop. Entries are added in Awake and removed on death.
+    /// Shared list of every enemy for EnemiesStop. Entries are added in Awake and removed on death
+    /// or when the enemy is destroyed, as a scene change does.
     /// </summary>
     private static List<Enemy> enemies = new List<Enemy>();
 
@@ -51,6 +52,10 @@ public class Enemy : MonoBehaviour {
     void Awake() {
         animator = GetComponent<Animator>();
         enemies.Add(this);
+    }
+
+    void OnDestroy() {
+        enemies.Remove(this);
     }
 
     void Start() {

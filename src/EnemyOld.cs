@@ -223,9 +223,7 @@ public class EnemyOld : MonoBehaviour
 				gameObject.transform.Rotate(0f, 0f, 180f + x);
 			}
 			gameObject.transform.position += new Vector3((float)Constants.RADIUS_SPAWN_KUNAI * num4, (float)Constants.RADIUS_SPAWN_KUNAI * num5);
-			// Dividing by the frame displacement makes the throw force larger when the enemy moves
-			// less.
-			gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(num4, num5) * (float)Constants.SPEED_KUN_ENEMY / num);
+			gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(num4, num5) * (float)Constants.SPEED_KUN_ENEMY);
 		}
 		Music.Instance.KunSound();
 	}

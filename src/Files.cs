@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -445,7 +446,7 @@ public class Files : MonoBehaviour
 				Base.Instance.FreeLivesTimer.SetActive(true);
 			}
 			stringValue               = parser.ReadValue(Enc.Code("Base"), Enc.Code("timeWhenLivesNull"), Enc.Code(Constants.DEFAULT_BASE_TIME_WHEN_LIVES_NULL));
-			Hero.CurrentHero.timeWhenLivesNull    = Enc.Code(integerValue);
+			Hero.CurrentHero.timeWhenLivesNull    = float.TryParse(Enc.Code(stringValue), NumberStyles.Float, CultureInfo.InvariantCulture, out float floatValue) ? floatValue : -1;
 
 			// Hero
 

@@ -56,9 +56,11 @@ public class Help : MonoBehaviour
 		// A value of 1 puts a vertical scrollbar at the top, so each text opens from its start.
 		Scrollbar.GetComponent<Scrollbar>().value = 1f;
 		HelpTexts[id].transform.parent.GetComponent<ScrollRect>().enabled = false;
-		// The fitter sizes the text to its content, so the height compared below is the text's
-		// real height.
+		// The text is shown and its layout rebuilt at once, so the fitter has sized it to its
+		// content and the height compared below is the text's real height.
+		HelpTexts[id].SetActive(true);
 		HelpTexts[id].GetComponent<ContentSizeFitter>().enabled = true;
+		LayoutRebuilder.ForceRebuildLayoutImmediate(HelpTexts[id].GetComponent<RectTransform>());
 		// The scrollbar is attached only when the text is taller than the view; otherwise it is
 		// unlinked and hidden.
 		if (HelpTexts[id].GetComponent<RectTransform>().rect.height > ScrollView.GetComponent<RectTransform>().rect.height)
@@ -72,7 +74,6 @@ public class Help : MonoBehaviour
 			ScrollView.GetComponent<ScrollRect>().verticalScrollbar = null;
 			Scrollbar.SetActive(false);
 		}
-		HelpTexts[id].SetActive(true);
 		// The button for the page on display is made non-interactable, while the loop above
 		// re-enabled all the others.
 		HelpButtons[id].GetComponent<Button>().interactable = false;

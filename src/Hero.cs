@@ -161,8 +161,9 @@ public class Hero : MonoBehaviour
 
     /// <summary>
     /// Turns the restore timer UI on at zero or fewer lives and off otherwise. At zero or fewer it
-    /// stamps the time and starts the restore coroutine. With lives above zero, -1 marks that no
-    /// timer is running.
+    /// stamps the time, unless the stamp of an earlier zero is kept (one loaded from the save),
+    /// and starts the restore coroutine. With lives above zero, -1 marks that no timer is running.
+    /// The stamp is saved with the lives.
     /// </summary>
     public void AddLives(int AddedLives)
     {
@@ -176,13 +177,14 @@ public class Hero : MonoBehaviour
         if(CurrentHero.Info.Lives <= 0){
             Base.Instance.LivesTimer.SetActive(true);
             Base.Instance.LivesTimerMenu.SetActive(true);
-            timeWhenLivesNull = Base.Instance.secondsNow;
+            if(timeWhenLivesNull < 0) timeWhenLivesNull = Base.Instance.secondsNow;
             StopCoroutine(TimerToRestoreLives());
             StartCoroutine(TimerToRestoreLives());
         }else{
             timeWhenLivesNull = -1;
         }
 
+        Files.SaveValueIni(Files.SaveField.timeWhenLivesNull);
         Files.SaveHeroIni();
         GameUI.RefreshLivesAmount();
     }
@@ -251,14 +253,13 @@ public class Hero : MonoBehaviour
 
             Music.Instance.DeathSound();
             FreezeMove = 3;
+            AddLives(-1);
             Death();
 
             Moved = false;
 
             transform.Find("Hip").GetComponent<CircleCollider2D>().enabled = false;
             GetComponent<CircleCollider2D>().enabled = false;
-
-            AddLives(-1);
 
             // A scroll picked up on its own level during this attempt is taken back when the hero
             // dies there.
@@ -279,15 +280,15 @@ public class Hero : MonoBehaviour
         Files.SaveHeroIni();
     }
     /// <summary>
-    /// Opens the level menu and shows an ad. With exactly zero lives it shows the free-reward ad;
-    /// otherwise it shows an interstitial.
+    /// Opens the level menu and shows an ad. With exactly zero lives, while the day's free lives
+    /// are not taken, it shows the free-reward ad; otherwise it shows an interstitial.
     /// </summary>
     void Death(){
         HeroAnimator.SetBool("death", true);
 
         if(Info.Lives >=0 ||!CurrentHero.Info.livesUnlim)
         {
-            if(Info.Lives == 0){
+            if(Info.Lives == 0 && isFreeLives){
                 Shop.Instance.ShowAdForFree(2);
             }else{
                 AdmobUnity.ShowInterstitial();
@@ -388,7 +389,6 @@ public class Hero : MonoBehaviour
 
                 Instantiate(Inventory.Instance[type].prefab, new Vector2(SpawnSur.position.x + 1, SpawnSur.position.y), Quaternion.identity);
                 timeReloadAttack = Constants.TIME_RELOAD_ATTACK;
-                StartCoroutine(DecreaseTimeReloadAttack());
 
                 Music.Instance.SurSound();
                 break;
@@ -431,7 +431,6 @@ public class Hero : MonoBehaviour
                 }
 
                 timeReloadAttack = Constants.TIME_RELOAD_ATTACK;
-                StartCoroutine(DecreaseTimeReloadAttack());
 
                 Music.Instance.KunSound();
                 break;

@@ -87,15 +87,16 @@ public class HeroMovement : MonoBehaviour
     }
 
     /// <summary>
-    /// The sword object stays active until SwordActive runs out.
+    /// The sword object stays active, and the scroll's faster animation lasts, until SwordActive
+    /// runs out.
     /// </summary>
     public IEnumerator SwordAttackAnimation()
     {
-        if(Scrolls.SwordsSpeed1) HeroAnimator.speed = 1;
         while(hero.SwordActive > 0){
             hero.SwordActive -= Time.deltaTime;
             yield return null;
         }
+        if(Scrolls.SwordsSpeed1) HeroAnimator.speed = 1;
         hero.Sword.SetActive(false);
     }
 }

@@ -43,10 +43,11 @@ public class Technical : MonoBehaviour
             // example, time 2 at 0.02 s per frame gives 0.01 per frame.
             rate += Time.deltaTime / time;
 
-            // A null or destroyed Graphic tests false, so the sprite is coloured instead.
+            // A null or destroyed Graphic tests false, so the sprite is coloured instead; with
+            // neither left alive, the timing still runs to the end callback.
             if (graphic)
                 graphic.color = Color.Lerp(colorStart, colorFinish, rate);
-            else
+            else if (sprite)
                 sprite.color = Color.Lerp(colorStart, colorFinish, rate);
             yield return null;
         }

@@ -114,6 +114,13 @@ public class CombatTests
         Assert.Equal(4, Play.Get<Enemy>("Skeleton4").Health);
         Play.Run("wait 1");
         Assert.False(Hero.CurrentHero.Sword.activeSelf);
+        // The sword scroll speeds the swing up until it ends.
+        Animator animator = Hero.CurrentHero.heroMovement.HeroAnimator;
+        Scrolls.SwordsSpeed1 = true;
+        Play.Run("click SwordButton", "wait 0.5");
+        Assert.Equal(Constants.SCROLL_SWORDS_FACTOR_SPEED, animator.speed);
+        Play.Run("wait 0.5");
+        Assert.Equal(1, animator.speed);
     }
 
     [Fact]
@@ -146,6 +153,7 @@ public class CombatTests
         Assert.True(seen.Min(p => p.x) < -1 && seen.Max(p => p.x) > 1 && seen.Min(p => p.y) < -1 && seen.Max(p => p.y) > 1);
         Play.Run("wait 0.5");
         Assert.Null(Host.Find("Shuriken(Clone)"));
+        Assert.Null(Host.Find("SpawnSur(Clone)"));
         Assert.True(Play.Get<Enemy>("Skeleton1").isDead);
         Assert.Equal("2", Play.Text("SurAmount"));
     }
@@ -230,7 +238,7 @@ public class CombatTests
         Hero.CurrentHero.UseItem(Item.Type.Kun);
         Assert.Equal("3 3", Play.Text("SurAmount") + " " + Play.Text("KunAmount"));
         Play.Level(1);
-        Play.Run("click KunButton", "click KunButton");
+        Play.Run("click KunButton", "click KunButton", "wait 0.3", "click KunButton");
         Assert.Equal("2", Play.Text("KunAmount"));
         Play.Run("wait 0.6");
         Hero.CurrentHero.FreezeMove = 1;

@@ -70,6 +70,21 @@ public class LevelTests
     }
 
     [Fact]
+    public void EnemiesOfALevelLeftBehindDoNotKeepTheNextLevelsFromStopping()
+    {
+        Play.Start();
+        Play.Level(2);
+        Base.Instance.StartGame(1);
+        Host.Wait(0.1f);
+        Go(0, 4.5f);
+        Enemy skeleton = Play.Get<Enemy>("Skeleton1");
+        Assert.True(skeleton.TriggerMove);
+        Play.Run("click GreenButton");
+        Assert.False(skeleton.TriggerMove);
+        Assert.Empty(Engine.Errors);
+    }
+
+    [Fact]
     public void EnemyHitIsGuardedBrieflyAndItsDeathPaysItsKindsReward()
     {
         Play.Start();
@@ -124,6 +139,17 @@ public class LevelTests
         Assert.Equal("4", Play.Text("Life"));
         Enemy skeleton = Play.Get<Enemy>("Skeleton1");
         Assert.False(skeleton.TriggerMove || skeleton.TriggerAttack);
+
+        // With the last life gone, the day's free lives are offered instead, once.
+        foreach (bool offered in new[] { true, false })
+        {
+            H.SetLives(1);
+            Play.Run("click Level1Button", "wait 0.1");
+            printed = Play.Printed(() => H.AddHealth(-2));
+            Assert.Equal(offered, printed.Contains("ad: video lives5 Finished"));
+            Assert.Equal(!offered, printed.Contains("ad: interstitial shown"));
+            Assert.Equal(offered ? 5 : 0, H.Info.Lives);
+        }
     }
 
     [Fact]

@@ -229,7 +229,10 @@ public class MenuTests
         Assert.Contains("ad: banner defaultBanner shown", Play.Printed(() => Play.Start()));
         Assert.True(AdmobUnity.isBannerShowing);
         Play.Level(1);
-        Assert.Contains("ad: interstitial shown", Play.Printed(() => { Play.Put("Hero", 11, 0); Host.Wait(0.5f); }));
+        AdmobUnity.HideBanner(); // as a paid "noads" does
+        string shown = Play.Printed(() => { Play.Put("Hero", 11, 0); Host.Wait(0.5f); });
+        Assert.Contains("ad: interstitial shown", shown);
+        Assert.DoesNotContain("ad: banner defaultBanner shown", shown);
         Assert.Contains("ad: interstitial shown", Play.Printed(() => Hero.CurrentHero.AddHealth(-10)));
         Play.Run("click HomeButton");
         Extra();

@@ -219,16 +219,18 @@ public class ShopAndSaveTests
     public void LivesComeBackOnceAnHourAfterTheyHitZeroAndZeroSurvivesARestart()
     {
         string save = Play.Start();
+        Base.Instance.secondsNow -= 600; // they ran out ten minutes ago
         Hero.CurrentHero.SetLives(0);
         Play.Start(save);
         Assert.Equal(0, Info.Lives);
         Assert.True(Host.Find("LivesTimerMenu").activeSelf);
-        Base.Instance.secondsNow = 0;
-        Hero.CurrentHero.SetLives(0);
-        Pass(3590);
+        // The restart counts on from then: some fifty minutes are left.
+        Pass(1);
+        int[] left = Play.Text("LivesTimerMenu").Trim('(', ')').Split(':').Select(int.Parse).ToArray();
+        Assert.InRange(left[0] * 3600 + left[1] * 60 + left[2], 2985, 3000);
+        Pass(2980);
         Assert.Equal(0, Info.Lives);
-        Assert.Equal("(0:00:10)", Play.Text("LivesTimerMenu"));
-        Pass(20);
+        Pass(25);
         Assert.Equal(5, Info.Lives);
         Assert.Equal("5", Play.Text("LivesMenu"));
         Assert.False(Host.Find("LivesTimerMenu").activeSelf);

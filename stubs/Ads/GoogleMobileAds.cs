@@ -30,13 +30,18 @@ namespace GoogleMobileAds.Api
         public void LoadAd(AdRequest request) => Console.WriteLine("ad: banner view " + adUnitId + " shown");
 
         public void Hide() => Console.WriteLine("ad: banner view " + adUnitId + " hidden");
+
+        public void Destroy() => Console.WriteLine("ad: banner view " + adUnitId + " destroyed");
     }
 
     public class InterstitialAd
     {
+        public event EventHandler<EventArgs> OnAdLoaded;
+
         public InterstitialAd(string adUnitId) { }
 
-        public void LoadAd(AdRequest request) { }
+        /// <summary>The load ends at once, with OnAdLoaded.</summary>
+        public void LoadAd(AdRequest request) => OnAdLoaded?.Invoke(this, EventArgs.Empty);
 
         public void Show() => Console.WriteLine("ad: interstitial view shown");
     }

@@ -64,9 +64,15 @@ namespace UnityEngine
         public int nameHash { get; internal set; }
     }
 
+    /// <summary>Thrown when a script uses a component that has been destroyed, as in the engine.</summary>
+    public class MissingReferenceException : Exception
+    {
+        public MissingReferenceException(string message) : base(message) { }
+    }
+
     /// <summary>
     /// Keeps the parameters it is given; the state it is in is named after the last bool set
-    /// true ("Base Layer.idle" before any).
+    /// true ("Base Layer.idle" before any). A destroyed one throws.
     /// </summary>
     public class Animator : Behaviour
     {
@@ -76,6 +82,7 @@ namespace UnityEngine
 
         public void SetBool(string name, bool value)
         {
+            if (destroyed) throw new MissingReferenceException("the Animator of " + this.name + " has been destroyed");
             parameters[name] = value ? 1 : 0;
             if (value) state = name;
         }

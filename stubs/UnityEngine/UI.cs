@@ -67,6 +67,8 @@ namespace UnityEngine.UI
     public class Text : Graphic
     {
         public string text = "";
+        /// <summary>The height its text needs; the stand-in lays out no text, so the scene gives it.</summary>
+        public float preferredHeight;
     }
 
     public class Image : Graphic
@@ -141,5 +143,17 @@ namespace UnityEngine.UI
 
     public class ContentSizeFitter : Behaviour
     {
+    }
+
+    public static class LayoutRebuilder
+    {
+        /// <summary>An active text with an enabled ContentSizeFitter takes its preferred height.</summary>
+        public static void ForceRebuildLayoutImmediate(RectTransform layoutRoot)
+        {
+            ContentSizeFitter fitter = layoutRoot.GetComponent<ContentSizeFitter>();
+            Text text = layoutRoot.GetComponent<Text>();
+            if (layoutRoot.gameObject.activeInHierarchy && fitter != null && fitter.enabled && text != null)
+                layoutRoot.SetSizeWithCurrentAnchors(RectTransform.Axis.Vertical, text.preferredHeight);
+        }
     }
 }

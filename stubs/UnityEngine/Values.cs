@@ -250,8 +250,13 @@ namespace UnityEngine
         Chinese, English, French, German, Japanese, Korean, Portuguese, Russian, Spanish, ChineseSimplified, ChineseTraditional, Unknown
     }
 
+    public enum RuntimePlatform { Android, IPhonePlayer }
+
     public static class Application
     {
+        /// <summary>The stand-in runs as the Android build.</summary>
+        public static RuntimePlatform platform => RuntimePlatform.Android;
+
         /// <summary>The save folder; the host sets it.</summary>
         public static string persistentDataPath { get; set; } = ".";
 
