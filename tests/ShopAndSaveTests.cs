@@ -14,6 +14,13 @@ public class ShopAndSaveTests
 
     static bool Usable(string button) => Play.Get<Button>(button).interactable;
 
+    /// <summary>The seconds a timer Text shows as "(H:MM:SS)".</summary>
+    static int SecondsShown(string timer)
+    {
+        int[] left = Play.Text(timer).Trim('(', ')').Split(':').Select(int.Parse).ToArray();
+        return left[0] * 3600 + left[1] * 60 + left[2];
+    }
+
     /// <summary>Runs whole seconds of frames, as a long wait on a phone would.</summary>
     static void Pass(int seconds)
     {
@@ -58,9 +65,8 @@ public class ShopAndSaveTests
         Play.Run("click LeftButton", "click FreeChestButton", "click LeftButton", "wait 2");
         Assert.Equal("130", Play.Text("Coins"));
         Assert.False(Usable("FreeRedButton") || Usable("FreeChestButton"));
-        // Down to midnight: "(H:MM:SS)"
-        int[] left = Play.Text("FreeRedTimer").Trim('(', ')').Split(':').Select(int.Parse).ToArray();
-        Assert.InRange(left[0] * 3600 + left[1] * 60 + left[2] - (86400 - DateTime.Now.TimeOfDay.TotalSeconds), -3, 3);
+        // Down to midnight
+        Assert.InRange(SecondsShown("FreeRedTimer") - (86400 - DateTime.Now.TimeOfDay.TotalSeconds), -3, 3);
 
         Hero.CurrentHero.SetLives(0);
         Play.Run("click HomeButton", "click PlayButton", "click Level1Button");
@@ -226,8 +232,7 @@ public class ShopAndSaveTests
         Assert.True(Host.Find("LivesTimerMenu").activeSelf);
         // The restart counts on from then: some fifty minutes are left.
         Pass(1);
-        int[] left = Play.Text("LivesTimerMenu").Trim('(', ')').Split(':').Select(int.Parse).ToArray();
-        Assert.InRange(left[0] * 3600 + left[1] * 60 + left[2], 2985, 3000);
+        Assert.InRange(SecondsShown("LivesTimerMenu"), 2985, 3000);
         Pass(2980);
         Assert.Equal(0, Info.Lives);
         Pass(25);
