@@ -8,10 +8,6 @@ using UnityEngine;
 /// </summary>
 public class EnemyOld : MonoBehaviour
 {
-	public EnemyOld()
-	{
-	}
-
 	private void Start()
 	{
 		Speed = 1f;
@@ -35,10 +31,7 @@ public class EnemyOld : MonoBehaviour
 			// The ninth character of the object name picks the kind; a name shorter than nine
 			// characters throws, the catch swallows it, and idEnemy and Health keep their
 			// serialized values.
-			string name = base.gameObject.name;
-			int num = 8;
-			int length = 1;
-			switch (name.Substring(num, length))
+			switch (base.gameObject.name.Substring(8, 1))
 			{
 			case "2":
 				this.idEnemy = 1;
@@ -167,7 +160,7 @@ public class EnemyOld : MonoBehaviour
 			base.GetComponent<Animator>().SetFloat("deathType", UnityEngine.Random.Range(0f, 1f));
 			// idEnemy indexes REWARDS_ENEMIES, so that array needs an entry for every kind from 0
 			// to 3.
-			Hero.CurrentHero.AddMoneyBuf(Constants.REWARDS_ENEMIES[(int)this.idEnemy], -1);
+			Hero.CurrentHero.AddMoneyBuf(Constants.REWARDS_ENEMIES[this.idEnemy], -1);
 			base.GetComponent<Animator>().SetBool("death", true);
 			base.GetComponent<Collider2D>().enabled = false;
 			if (base.name == "DarkKnight1")
@@ -196,34 +189,34 @@ public class EnemyOld : MonoBehaviour
 	{
 		// An enemy standing still gives a zero length and NaN directions, and the early return
 		// then skips the volley.
-		float num = (float)Math.Sqrt(Math.Pow((double)this.deltaMovementX, 2.0) + Math.Pow((double)this.deltaMovementY, 2.0));
-		float num2 = this.deltaMovementX / num;
-		float num3 = this.deltaMovementY / num;
-		if (float.IsNaN(num3) || float.IsNaN(num2))
+		float length = (float)Math.Sqrt(Math.Pow(this.deltaMovementX, 2.0) + Math.Pow(this.deltaMovementY, 2.0));
+		float cosAlpha = this.deltaMovementX / length;
+		float sinAlpha = this.deltaMovementY / length;
+		if (float.IsNaN(sinAlpha) || float.IsNaN(cosAlpha))
 		{
 			return;
 		}
 		for (int i = 0; i < 5; i++)
 		{
-			GameObject gameObject = UnityEngine.Object.Instantiate<GameObject>(this.prefabEnemyKunai, Vector3.zero, Quaternion.identity);
+			GameObject knife = UnityEngine.Object.Instantiate<GameObject>(this.prefabEnemyKunai, Vector3.zero, Quaternion.identity);
 			// Rotates the heading by 0, +45, -45, +90 and -90 degrees for i equal to 0 to 4, since
 			// (i+1)/2 uses integer division and gives 0, 1, 1, 2, 2.
-			float num4 = num2 * Mathf.Cos((float)Math.Pow(-1.0, (double)i) * ((i + 1) / 2) * 3.1415927f / 4f) - num3 * Mathf.Sin((float)Math.Pow(-1.0, (double)i) * ((i + 1) / 2) * 3.1415927f / 4f);
-			float num5 = num3 * Mathf.Cos((float)Math.Pow(-1.0, (double)i) * ((i + 1) / 2) * 3.1415927f / 4f) + num2 * Mathf.Sin((float)Math.Pow(-1.0, (double)i) * ((i + 1) / 2) * 3.1415927f / 4f);
-			gameObject.transform.LookAt(new Vector3(num4, num5, 0f));
-			gameObject.transform.position = base.transform.position;
-			float x = gameObject.transform.rotation.eulerAngles.x;
-			gameObject.transform.rotation = Quaternion.identity;
-			if (num4 > 0f)
+			float cos = cosAlpha * Mathf.Cos((float)Math.Pow(-1.0, i) * ((i + 1) / 2) * Mathf.PI / 4f) - sinAlpha * Mathf.Sin((float)Math.Pow(-1.0, i) * ((i + 1) / 2) * Mathf.PI / 4f);
+			float sin = sinAlpha * Mathf.Cos((float)Math.Pow(-1.0, i) * ((i + 1) / 2) * Mathf.PI / 4f) + cosAlpha * Mathf.Sin((float)Math.Pow(-1.0, i) * ((i + 1) / 2) * Mathf.PI / 4f);
+			knife.transform.LookAt(new Vector3(cos, sin, 0f));
+			knife.transform.position = base.transform.position;
+			float angle = knife.transform.rotation.eulerAngles.x;
+			knife.transform.rotation = Quaternion.identity;
+			if (cos > 0f)
 			{
-				gameObject.transform.Rotate(0f, 0f, -x);
+				knife.transform.Rotate(0f, 0f, -angle);
 			}
 			else
 			{
-				gameObject.transform.Rotate(0f, 0f, 180f + x);
+				knife.transform.Rotate(0f, 0f, 180f + angle);
 			}
-			gameObject.transform.position += new Vector3((float)Constants.RADIUS_SPAWN_KUNAI * num4, (float)Constants.RADIUS_SPAWN_KUNAI * num5);
-			gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(num4, num5) * (float)Constants.SPEED_KUN_ENEMY);
+			knife.transform.position += new Vector3(Constants.RADIUS_SPAWN_KUNAI * cos, Constants.RADIUS_SPAWN_KUNAI * sin);
+			knife.GetComponent<Rigidbody2D>().AddForce(new Vector2(cos, sin) * Constants.SPEED_KUN_ENEMY);
 		}
 		Music.Instance.KunSound();
 	}
