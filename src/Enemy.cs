@@ -232,26 +232,26 @@ public class Enemy : MonoBehaviour {
         // Five knives fan out. (i + 1) / 2 is integer division, giving offsets of 0, -45, +45, -90
         // and +90 degrees from the movement direction.
         for(int i = 0; i < 5; i++) {
-            GameObject tmpSur = (GameObject)Instantiate(prefabEnemyKunai, Vector3.zero, Quaternion.identity);
+            GameObject knife = Instantiate(prefabEnemyKunai, Vector3.zero, Quaternion.identity);
             float cos, sin;
 
             // Rotates the unit direction (cosAlpha, sinAlpha) by the offset angle.
             cos = cosAlpha * Mathf.Cos((float)System.Math.Pow(-1, i) * ((i + 1) / 2) * Mathf.PI / 4) - sinAlpha * Mathf.Sin((float)System.Math.Pow(-1, i) * ((i + 1) / 2) * Mathf.PI / 4);
             sin = sinAlpha * Mathf.Cos((float)System.Math.Pow(-1, i) * ((i + 1) / 2) * Mathf.PI / 4) + cosAlpha * Mathf.Sin((float)System.Math.Pow(-1, i) * ((i + 1) / 2) * Mathf.PI / 4);
-            tmpSur.transform.LookAt(new Vector3(cos, sin, 0));
+            knife.transform.LookAt(new Vector3(cos, sin, 0));
 
-            tmpSur.transform.position = this.transform.position;
+            knife.transform.position = this.transform.position;
 
-            float zTmp = tmpSur.transform.rotation.eulerAngles.x;
-            tmpSur.transform.rotation = Quaternion.identity;
+            float angle = knife.transform.rotation.eulerAngles.x;
+            knife.transform.rotation = Quaternion.identity;
 
             if(cos > 0)
-                tmpSur.transform.Rotate(0, 0, -zTmp);
-            else tmpSur.transform.Rotate(0, 0, 180 + zTmp);
+                knife.transform.Rotate(0, 0, -angle);
+            else knife.transform.Rotate(0, 0, 180 + angle);
 
             // Knives spawn 1.2 units out along their direction, clear of the enemy's own collider.
-            tmpSur.transform.position += new Vector3(Constants.RADIUS_SPAWN_KUNAI * cos, Constants.RADIUS_SPAWN_KUNAI * sin);
-            tmpSur.GetComponent<Rigidbody2D>().AddForce(new Vector2(cos, sin) * Constants.SPEED_KUN_ENEMY);
+            knife.transform.position += new Vector3(Constants.RADIUS_SPAWN_KUNAI * cos, Constants.RADIUS_SPAWN_KUNAI * sin);
+            knife.GetComponent<Rigidbody2D>().AddForce(new Vector2(cos, sin) * Constants.SPEED_KUN_ENEMY);
         }
         Music.Instance.KunSound();
     }
