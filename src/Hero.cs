@@ -289,7 +289,7 @@ public class Hero : MonoBehaviour
         if(Info.Lives >=0 ||!CurrentHero.Info.livesUnlim)
         {
             if(Info.Lives == 0 && isFreeLives){
-                Shop.Instance.ShowAdForFree(2);
+                Shop.Instance.ShowAdForFree((int)AdManager.eFree.Lives);
             }else{
                 AdmobUnity.ShowInterstitial();
             }
@@ -398,10 +398,9 @@ public class Hero : MonoBehaviour
 
                 Vector2 v = new Vector2(CurrentHero.Info.deltaMovement.x, CurrentHero.Info.deltaMovement.y);
                 v.Normalize();
-                float l = 1;
                 // The facing direction is normalised, so the kunai directions below are unit
                 // vectors.
-                float x = v.x / l, y = v.y / l;
+                float x = v.x, y = v.y;
 
                 // Fans out five kunai. The angle is (-1)^k * ((k+1)/2) * 45° with integer
                 // division, so k = 0..4 gives 0°, -45°, 45°, -90° and 90°.
@@ -415,13 +414,13 @@ public class Hero : MonoBehaviour
 
                     Kun.transform.LookAt(new Vector3(xa, ya, 0));
                     Kun.transform.position = NinjaPoint.Instance.transform.position;
-                    float temp3 = Kun.transform.rotation.eulerAngles.x;
+                    float angle = Kun.transform.rotation.eulerAngles.x;
                     Kun.transform.rotation = Quaternion.identity;
 
                     // Faces the kunai sprite along its flight direction, flipping by 180 degrees
                     // when it heads left.
-                    if(xa > 0) Kun.transform.Rotate(0, 0, -temp3);
-                    else Kun.transform.Rotate(0, 0, 180 + temp3);
+                    if(xa > 0) Kun.transform.Rotate(0, 0, -angle);
+                    else Kun.transform.Rotate(0, 0, 180 + angle);
 
                     // Each kunai spawns RADIUS_SPAWN_KUNAI away from NinjaPoint along its own
                     // direction.
@@ -443,7 +442,7 @@ public class Hero : MonoBehaviour
                 if(TimeInvisibleRemaining > 0 || TimeSpeedRemaining > 0) return;
                 TransparentForChilds(transform, 0.5f);
                 // Duration is 3 + BlueDuration seconds; with BlueDuration 2 it lasts 5 s.
-                SetInvisible(3 + (float)CurrentHero.Info.BlueDuration);
+                SetInvisible(3 + CurrentHero.Info.BlueDuration);
                 Enemy.EnemiesStop();
                 Music.Instance.PotionSound();
                 break;
@@ -451,7 +450,7 @@ public class Hero : MonoBehaviour
                 if(TimeInvisibleRemaining > 0 || TimeSpeedRemaining > 0) return;
                 // The multiplier is 1.1 + BlueFactor/20; with BlueFactor 2 it is 1.2. The duration
                 // is 3 + BlueDuration seconds.
-                SetSpeed(1.1f + CurrentHero.Info.BlueFactor / 20f, 3 + (float)CurrentHero.Info.BlueDuration);
+                SetSpeed(1.1f + CurrentHero.Info.BlueFactor / 20f, 3 + CurrentHero.Info.BlueDuration);
                 Music.Instance.PotionSound();
                 break;
         }
