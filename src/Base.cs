@@ -43,7 +43,7 @@ public class Base : MonoBehaviour
 		/// One day in seconds; the daily refill and the free-item countdowns are measured against
 		/// it.
 		/// </summary>
-		private const int SECONDS = 86400;
+		private const int SECONDS_IN_DAY = 86400;
 		public enum ePopUp
 		{
 				FreeRed,
@@ -92,7 +92,7 @@ public class Base : MonoBehaviour
 				DontDestroyOnLoad (gameObject);
 				DontDestroyOnLoad (Hero.CurrentHero.gameObject);
 				DontDestroyOnLoad (GameObject.Find ("MainCamera"));
-				DontDestroyOnLoad (UI.Instance.menus [0]);
+				DontDestroyOnLoad (UI.Instance.menus [(int)UI.Menu.GUI]);
 				DontDestroyOnLoad (GUIMainMenu);
 				DontDestroyOnLoad (cameraDynamic);
 				DontDestroyOnLoad (GameObject.Find ("Music"));
@@ -131,8 +131,8 @@ public class Base : MonoBehaviour
 		{
 				// Refills to 5 once a full day (86400 s) has been counted, unless lives are
 				// unlimited; the clock then restarts at 0.
-				if (secondsNow >= SECONDS && !Hero.CurrentHero.Info.livesUnlim) {
-						Hero.CurrentHero.SetLives (5);		
+				if (secondsNow >= SECONDS_IN_DAY && !Hero.CurrentHero.Info.livesUnlim) {
+						Hero.CurrentHero.SetLives (Constants.DEFAULT_HERO_LIVES);		
 						secondsNow = 0;
 						// Advances Web.Start by hand rather than through StartCoroutine, so only
 						// its code up to the first yield runs.
@@ -162,7 +162,7 @@ public class Base : MonoBehaviour
 						if (!Hero.CurrentHero.isFreeRedPotion) {
 								// Counts down to the end of the day on the shared clock. With
 								// secondsNow at 86000, it shows (0:06:40).
-								FreeRedPotionTimer.GetComponent<UnityEngine.UI.Text> ().text = "(" + SecondsToTime (SECONDS - (int)secondsNow) + ")";		
+								FreeRedPotionTimer.GetComponent<UnityEngine.UI.Text> ().text = "(" + SecondsToTime (SECONDS_IN_DAY - (int)secondsNow) + ")";		
 						}
 						yield return null;
 				}		
@@ -172,7 +172,7 @@ public class Base : MonoBehaviour
 		{
 				while (true) {
 						if (!Hero.CurrentHero.isFreeGemChest) {
-								FreeChestTimer.GetComponent<UnityEngine.UI.Text> ().text = "(" + SecondsToTime (SECONDS - (int)secondsNow) + ")";
+								FreeChestTimer.GetComponent<UnityEngine.UI.Text> ().text = "(" + SecondsToTime (SECONDS_IN_DAY - (int)secondsNow) + ")";
 						}
 						yield return null;
 				}		
@@ -183,7 +183,7 @@ public class Base : MonoBehaviour
 				while (true) {
 						if (!Hero.CurrentHero.isFreeLives) {
 								//Lives timer
-								FreeLivesTimer.GetComponent<UnityEngine.UI.Text> ().text = "(" + SecondsToTime (SECONDS - (int)secondsNow) + ")";
+								FreeLivesTimer.GetComponent<UnityEngine.UI.Text> ().text = "(" + SecondsToTime (SECONDS_IN_DAY - (int)secondsNow) + ")";
 						}
 						yield return null;
 				}		
@@ -231,8 +231,8 @@ public class Base : MonoBehaviour
 				Time.timeScale = 0;
 				Hero.CurrentHero.gameObject.SetActive (false);
 				UI.Instance.ShowMenu (UI.Menu.GUI);
-				// The text key is Goal<id>, and menus[0] must have a child named Goal.
-				UI.Instance.menus [0].transform.Find ("Goal").GetComponent<UnityEngine.UI.Text> ().text = Properties.GetText ("Goal" + id);
+				// The text key is Goal<id>, and the GUI menu must have a child named Goal.
+				UI.Instance.menus [(int)UI.Menu.GUI].transform.Find ("Goal").GetComponent<UnityEngine.UI.Text> ().text = Properties.GetText ("Goal" + id);
 				HeroAnimator.SetBool ("hit", true);
 				// The scene must be in the build as Level<id>, e.g. Level3.
 				UnityEngine.SceneManagement.SceneManager.LoadSceneAsync ("Level" + id);
@@ -248,8 +248,7 @@ public class Base : MonoBehaviour
 		}
 
 		/// <summary>
-		/// Case numbers follow ePopUp order: 0 FreeRed, 1 FreeChest, 2 FreeLives, 3
-		/// FreeLivesQuestion, 4 Languages. Reordering the enum changes which text appears.
+		/// The id is an ePopUp value cast to int.
 		/// </summary>
 		public void PopUpShow (int id)
 		{
@@ -257,23 +256,23 @@ public class Base : MonoBehaviour
 						popUpLang.SetActive (true);
 				popUpId = id;
 				switch (popUpId) {
-				case 0:
+				case (int)ePopUp.FreeRed:
 						Popup.CreatePopup ("Congratulations! You get Red Potion for free! Come again tomorrow", "Ok", null, string.Empty, null);
 						break;
-				case 1:
+				case (int)ePopUp.FreeChest:
 						Popup.CreatePopup ("Congratulations! You get 30 coins! Come again tomorrow", "Ok", null, string.Empty, null);
 						break;
-				case 2:
+				case (int)ePopUp.FreeLives:
 						Popup.CreatePopup ("Congratulations! You get 5 Lives for free!", "Ok", null, string.Empty, null);
 						break;
-				case 3:
+				case (int)ePopUp.FreeLivesQuestion:
 						// Watching goes through Shop.ShowAdForFree with AdManager.eFree.Lives;
 						// Cancel has no action attached.
 						Popup.CreatePopup ("Do you want to watch a short video to restore your 5 lives for free or wait 1 hour?", "Watch video", delegate {
 								Shop.Instance.ShowAdForFree ((int)AdManager.eFree.Lives);
 						}, "Cancel", null);
 						break;
-				case 4:
+				case (int)ePopUp.Languages:
 						break;
 				}
 		}
@@ -305,7 +304,7 @@ public class Base : MonoBehaviour
 		public void GetResourcesTest ()
 		{
 				Hero.CurrentHero.AddMoney (1000, 2);
-				Hero.CurrentHero.SetLives (5);
+				Hero.CurrentHero.SetLives (Constants.DEFAULT_HERO_LIVES);
 		}
 
 		public void SetJoystick (int type)
@@ -383,13 +382,11 @@ public class Base : MonoBehaviour
 				return hours.ToString () + ':' + stringMin + ':' + stringSec;
 		}
 
-		public int TimeToSeconds (string Time)
+		public int TimeToSeconds (string time)
 		{
-				int answer;
 				// Expects two-digit HH:MM:SS: 01:02:05 gives 3725. A shorter string or non-numeric
 				// field throws.
-				answer = int.Parse (Time.Substring (0, 2)) * 3600 + int.Parse (Time.Substring (3, 2)) * 60 + int.Parse (Time.Substring (6, 2));
-				return answer;
+				return int.Parse (time.Substring (0, 2)) * 3600 + int.Parse (time.Substring (3, 2)) * 60 + int.Parse (time.Substring (6, 2));
 		}
 
 
@@ -399,7 +396,7 @@ public class Base : MonoBehaviour
 		/// </summary>
 		public void ResetDay ()
 		{
-				Hero.CurrentHero.SetLives (5);
+				Hero.CurrentHero.SetLives (Constants.DEFAULT_HERO_LIVES);
 				Hero.CurrentHero.SetHealth (Hero.CurrentHero.Info.HealthMax);
 				Hero.CurrentHero.isFreeRedPotion = true;
 				Hero.CurrentHero.isFreeGemChest = true;
