@@ -296,9 +296,8 @@ public class Files : MonoBehaviour
 					parser.WriteValue(Enc.Code("Properties"), Enc.Code("volumeEffects"), Enc.Code((int)Base.Instance.VolumeEffectsSlider.GetComponent<Slider>().value));
 					break;
 				case SaveField.language:								// 'проводка' языка
-					// The language comes from the Properties component on menus[3], so that panel
-					// must stay at index 3.
-					parser.WriteValue(Enc.Code("Properties"), Enc.Code("language"), Enc.Code(UI.Instance.menus[3].GetComponent<Properties>().language));
+					// The language comes from the Properties component on the Properties menu.
+					parser.WriteValue(Enc.Code("Properties"), Enc.Code("language"), Enc.Code(UI.Instance.menus[(int)UI.Menu.Properties].GetComponent<Properties>().language));
 					break;
 				case SaveField.zoom:									// 'проводка' зума камеры
 					parser.WriteValue(Enc.Code("Properties"), Enc.Code("zoom"), Enc.Code((int)Base.Instance.ZoomSlider.GetComponent<Slider>().value));
@@ -354,7 +353,7 @@ public class Files : MonoBehaviour
 			parser.WriteValue(Enc.Code("Properties"), Enc.Code("joystick"), Enc.Code(Base.Instance.JoystickDrop.GetComponent<Dropdown>().value));
 			parser.WriteValue(Enc.Code("Properties"), Enc.Code("volumeBack"), Enc.Code((int)Base.Instance.VolumeBackSlider.GetComponent<Slider>().value));
 			parser.WriteValue(Enc.Code("Properties"), Enc.Code("volumeEffects"), Enc.Code((int)Base.Instance.VolumeEffectsSlider.GetComponent<Slider>().value));
-			parser.WriteValue(Enc.Code("Properties"), Enc.Code("language"), Enc.Code(UI.Instance.menus[3].GetComponent<Properties>().language));
+			parser.WriteValue(Enc.Code("Properties"), Enc.Code("language"), Enc.Code(UI.Instance.menus[(int)UI.Menu.Properties].GetComponent<Properties>().language));
 			parser.WriteValue(Enc.Code("Properties"), Enc.Code("zoom"), Enc.Code((int)Base.Instance.ZoomSlider.GetComponent<Slider>().value));
 			parser.Close();
 		}
@@ -385,7 +384,7 @@ public class Files : MonoBehaviour
 			value = parser.ReadValue(Enc.Code("Properties"), Enc.Code("volumeEffects"), Enc.Code(Constants.DEFAULT_PROPERTIES_VOLUME_EFFECTS));
 			Base.Instance.SetVolumeEffects(Enc.Code(value));
 			text = parser.ReadValue(Enc.Code("Properties"), Enc.Code("language"), Enc.Code(Constants.DEFAULT_PROPERTIES_LANGUAGE));
-			UI.Instance.menus[3].GetComponent<Properties>().SetLanguage(Enc.Code(text));
+			UI.Instance.menus[(int)UI.Menu.Properties].GetComponent<Properties>().SetLanguage(Enc.Code(text));
 			value = parser.ReadValue(Enc.Code("Properties"), Enc.Code("zoom"), Enc.Code(Constants.DEFAULT_PROPERTIES_ZOOM));
 			Base.Instance.SetZoom(Enc.Code(value));
 			parser.Close();
@@ -422,10 +421,10 @@ public class Files : MonoBehaviour
 			boolValue                 = parser.ReadValue(Enc.Code("Base"), Enc.Code("isFreeRedPotion"), Enc.Code(Constants.DEFAULT_BASE_IS_FREE_RED_POTION));
 			Hero.CurrentHero.isFreeRedPotion = Enc.Code(boolValue);
 			// A false flag means the free reward has already been taken, so its shop button on
-			// menus[5] is disabled and its timer shown.
+			// the Shop menu is disabled and its timer shown.
 			if (!Hero.CurrentHero.isFreeRedPotion)
 			{
-				UI.Instance.menus[5].GetComponent<Shop>().buttonFreeRed.GetComponent<Button>().interactable = false;
+				UI.Instance.menus[(int)UI.Menu.Shop].GetComponent<Shop>().buttonFreeRed.GetComponent<Button>().interactable = false;
 				Hero.CurrentHero.isFreeRedPotion = false;
 				Base.Instance.FreeRedPotionTimer.SetActive(true);
 			}
@@ -433,7 +432,7 @@ public class Files : MonoBehaviour
 			Hero.CurrentHero.isFreeGemChest  = Enc.Code(boolValue);
 			if (!Hero.CurrentHero.isFreeGemChest)
 			{
-				UI.Instance.menus[5].GetComponent<Shop>().buttonFreeChest.GetComponent<Button>().interactable = false;
+				UI.Instance.menus[(int)UI.Menu.Shop].GetComponent<Shop>().buttonFreeChest.GetComponent<Button>().interactable = false;
 				Hero.CurrentHero.isFreeGemChest = false;
 				Base.Instance.FreeChestTimer.SetActive(true);
 			}
@@ -441,7 +440,7 @@ public class Files : MonoBehaviour
 			Hero.CurrentHero.isFreeLives     = Enc.Code(boolValue);
 			if (!Hero.CurrentHero.isFreeLives)
 			{
-				UI.Instance.menus[5].GetComponent<Shop>().buttonFreeLives.GetComponent<Button>().interactable = false;
+				UI.Instance.menus[(int)UI.Menu.Shop].GetComponent<Shop>().buttonFreeLives.GetComponent<Button>().interactable = false;
 				Hero.CurrentHero.isFreeLives = false;
 				Base.Instance.FreeLivesTimer.SetActive(true);
 			}
@@ -476,10 +475,10 @@ public class Files : MonoBehaviour
 			Hero.CurrentHero.Info.surDouble     = Enc.Code(boolValue);
 			boolValue                 = parser.ReadValue(Enc.Code("Skills"), Enc.Code("livesUnlim"), Enc.Code(Constants.DEFAULT_SKILLS_LIVES_UNLIM));
 			Hero.CurrentHero.Info.livesUnlim    = Enc.Code(boolValue);
-			// With unlimited lives, the life counter in TopGUI on menus[0] is hidden.
+			// With unlimited lives, the life counter in TopGUI on the GUI menu is hidden.
 			if (Hero.CurrentHero.Info.livesUnlim)
 			{
-				UI.Instance.menus[0].transform.Find("TopGUI").Find("Life").gameObject.SetActive(false);
+				UI.Instance.menus[(int)UI.Menu.GUI].transform.Find("TopGUI").Find("Life").gameObject.SetActive(false);
 			}
 			boolValue                 = parser.ReadValue(Enc.Code("Skills"), Enc.Code("scrollHealth1"), Enc.Code(Constants.DEFAULT_SKILLS_SCROLL_HEALTH_1));
 			Scrolls.Health1                     = Enc.Code(boolValue);
@@ -526,7 +525,7 @@ public class Files : MonoBehaviour
 			Base.Instance.VolumeEffectsSlider.GetComponent<Slider>().value = Enc.Code(integerValue);
 			// "auto" is passed as the default language here instead of the constant.
 			stringValue               = parser.ReadValue(Enc.Code("Properties"), Enc.Code("language"), Enc.Code("auto"));
-			UI.Instance.menus[3].GetComponent<Properties>().SetLanguage(Enc.Code(stringValue));
+			UI.Instance.menus[(int)UI.Menu.Properties].GetComponent<Properties>().SetLanguage(Enc.Code(stringValue));
 			integerValue              = parser.ReadValue(Enc.Code("Properties"), Enc.Code("zoom"), Enc.Code(Constants.DEFAULT_PROPERTIES_ZOOM));
 			Base.Instance.SetZoom(Enc.Code(integerValue));
 			Base.Instance.ZoomSlider.GetComponent<Slider>().value = Enc.Code(integerValue);

@@ -97,7 +97,7 @@ public class Properties : MonoBehaviour
         }
 
         // The goal text key is "Goal" plus the level id, so level 3 reads "Goal3".
-        UI.Instance.menus[0].transform.Find("Goal").GetComponent<Text>().text = GetText("Goal" + Base.Instance.idLevel);
+        UI.Instance.menus[(int)UI.Menu.GUI].transform.Find("Goal").GetComponent<Text>().text = GetText("Goal" + Base.Instance.idLevel);
 
         // GameObject.Find only sees active objects, so all menus are shown before their texts are
         // looked up.
