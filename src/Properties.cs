@@ -28,7 +28,7 @@ public class Properties : MonoBehaviour
     public Image[] flags;
     public Text fullLanguage;
     public Image flag;
-    private IList<string> Dictionary;
+    private IList<string> keys;
 
     public static Properties Instance { get; private set; }
 
@@ -40,7 +40,7 @@ public class Properties : MonoBehaviour
         }
 
         // Keys are read once here. Keys added later are never applied by SetLanguage.
-        Dictionary = LanguageManager.Instance.GetAllKeys();
+        keys = LanguageManager.Instance.GetAllKeys();
     }
 
     public void SetLanguage(string lang)
@@ -103,7 +103,7 @@ public class Properties : MonoBehaviour
         // looked up.
         UI.Instance.ShowMenu(UI.Menu.ALL);
 
-        foreach (var id in Dictionary)
+        foreach (var id in keys)
         {
             // Each key has its own try, so a missing object or option skips only that key.
             try
@@ -139,8 +139,8 @@ public class Properties : MonoBehaviour
                     default:
                         // Any other key goes to every object named key + "Text". An empty
                         // translation leaves the existing text as it is.
-                        var findedObjects = Base.FindGameObjectsByName(id + "Text");
-                        foreach (var obj in findedObjects)
+                        var foundObjects = Base.FindGameObjectsByName(id + "Text");
+                        foreach (var obj in foundObjects)
                         {
                             if (GetText(id) == string.Empty) continue;
                             obj.GetComponent<Text>().text = GetText(id);
