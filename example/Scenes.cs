@@ -121,7 +121,7 @@ public static class Scenes
 
         // The camera comes first, so its Start (the widest zoom) runs before the settings load.
         GameObject cameraObject = Make("MainCamera", null, 0, 0);
-        cameraObject.AddComponent<Camera>().orthographicSize = Constants.DEFAULT_CAMERA_ORTOGRAPHIC_SIZE;
+        cameraObject.AddComponent<Camera>().orthographicSize = Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
         CameraDynamic cameraDynamic = cameraObject.AddComponent<CameraDynamic>();
 
         GameObject musicObject = Make("Music");

@@ -50,13 +50,13 @@ public class AdManager : MonoBehaviour
 				// When no ad is ready, nothing is shown and no callback runs: no reward, no UI
 				// change.
 				if (Advertisement.IsReady (placementId)) {
-						var options = new ShowOptions{ resultCallback = AdCallbackhandler };
+						var options = new ShowOptions{ resultCallback = AdCallbackHandler };
 						Advertisement.Show (placementId, options);
 				}
 		}
 
 
-		static void AdCallbackhandler (ShowResult result)
+		static void AdCallbackHandler (ShowResult result)
 		{ 
 				switch (result) {
 				case ShowResult.Finished:

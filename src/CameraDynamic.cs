@@ -47,7 +47,7 @@ public class CameraDynamic : MonoBehaviour {
     }
 
     public void ZoomFromPlayer(float finalZoom) {
-        gameObject.GetComponent<Camera>().orthographicSize = Constants.DEFAULT_CAMERA_ORTOGRAPHIC_SIZE;
+        gameObject.GetComponent<Camera>().orthographicSize = Constants.DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE;
         // Stop any running zoom first, or two coroutines would push the size in opposite
         // directions.
         if (coroutine != null)

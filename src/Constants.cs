@@ -1,8 +1,8 @@
 using UnityEngine;
 
 public class Constants : MonoBehaviour {
-    public static readonly float SPEED = (float)2;
-    public static readonly float  SPEED_LEVEL_INC = (float)0.05;
+    public static readonly float SPEED = 2f;
+    public static readonly float  SPEED_LEVEL_INC = 0.05f;
     public const float SQRT_2 = 1.4142135f;
 
     public static readonly ushort AMMOBOX_1_SURS = 1;
@@ -51,13 +51,13 @@ public class Constants : MonoBehaviour {
     /// total.
     /// </summary>
     public static readonly int KUNAI_POISON_DAMAGE = 1;
-    public static readonly float KUNAI_POISON_DURATION = (float)11;
+    public static readonly float KUNAI_POISON_DURATION = 11f;
     public static readonly float KUNAI_POISON_INTERVAL = 5f;
 
     public static readonly byte SPEED_LEVEL_MAX = 10;
     public static readonly byte RED_LEVEL_MAX = 3;
     public static readonly byte BLUE_DURATION_LEVEL_MAX = 7;
-    public static readonly byte GREEN_DUATION_LEVEL_MAX = 7;
+    public static readonly byte GREEN_DURATION_LEVEL_MAX = 7;
     public static readonly byte BLUE_KOEF_LEVEL_MAX = 10;
 
     public static readonly float TIME_FREEZE_SWORDS_ATTACK = 0.78f;
@@ -134,5 +134,5 @@ public class Constants : MonoBehaviour {
     /// </summary>
     public static readonly float LEVEL_CAMERA_VISION_WIDTH = 52;
     public static readonly float LEVEL_CAMERA_VISION_HEIGHT = 30;
-    public static readonly int DEFAULT_CAMERA_ORTOGRAPHIC_SIZE = 6;
+    public static readonly int DEFAULT_CAMERA_ORTHOGRAPHIC_SIZE = 6;
 }

@@ -3,7 +3,7 @@ using UnityEngine.UI;
 
 public class Shop : MonoBehaviour
 {
-    private const int ID_CETER_BUTTON_SHOP = 2;
+    private const int ID_CENTER_BUTTON_SHOP = 2;
 
     public static Shop Instance { get; private set; }
 
