@@ -11,14 +11,14 @@ public class HeroInfo : MonoBehaviour
     /// <summary>
     /// A new hero starts with 100 money and 5 lives.
     /// </summary>
-    private int moneyEnc = Enc.Code(100);
+    private int moneyEnc = Enc.Code(Constants.DEFAULT_HERO_MONEY);
     private int moneyBufEnc = Enc.Code(0);
-    private int livesEnc = Enc.Code(5);
-    private int speedEnc = Enc.Code(0);
-    private int redHpEnc = Enc.Code(1);
-    private int blueDurationEnc = Enc.Code(0);
-    private int greenDurationEnc = Enc.Code(0);
-    private int blueFactorEnc = Enc.Code(0);
+    private int livesEnc = Enc.Code(Constants.DEFAULT_HERO_LIVES);
+    private int speedEnc = Enc.Code(Constants.DEFAULT_SKILLS_SPEED);
+    private int redHpEnc = Enc.Code(Constants.DEFAULT_SKILLS_RED_HP);
+    private int blueDurationEnc = Enc.Code(Constants.DEFAULT_SKILLS_BLUE_DURATION);
+    private int greenDurationEnc = Enc.Code(Constants.DEFAULT_SKILLS_GREEN_DURATION);
+    private int blueFactorEnc = Enc.Code(Constants.DEFAULT_SKILLS_BLUE_FACTOR);
 
     public bool kunDistance;
     public bool kunPotion;
