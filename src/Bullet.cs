@@ -8,12 +8,12 @@ public class Bullet : MonoBehaviour {
 	public int damage = 1;
 	private float Radius;
 	private GameObject SurFix;
-	private int i;
+	private int spinAngle;
 
     void Start() {
 		// A clone of the "SpawnSur" object is used as the pivot; the star becomes its child, so
 		// rotating the pivot swings the star around.
-		SurFix = Instantiate(GameObject.Find ("SpawnSur"), GameObject.FindGameObjectWithTag("Player").transform.position, Quaternion.identity) as GameObject;
+		SurFix = Instantiate(GameObject.Find ("SpawnSur"), GameObject.FindGameObjectWithTag("Player").transform.position, Quaternion.identity);
 		SurFix.transform.parent = NinjaPoint.Instance.transform;
 		SurFix.transform.position = GameObject.Find ("SpawnSur").transform.position;
 		this.gameObject.transform.parent = SurFix.transform;
@@ -30,9 +30,9 @@ public class Bullet : MonoBehaviour {
 
     void Update() {
         SurFix.transform.Rotate (new Vector3 (0, 0, 1), 500 * Time.deltaTime);
-		// i grows by 30 degrees per frame, so the spin speed depends on frame rate.
-		i += 30;
-		Quaternion angle = Quaternion.Euler(0,0,i);
+		// spinAngle grows by 30 degrees per frame, so the spin speed depends on frame rate.
+		spinAngle += 30;
+		Quaternion angle = Quaternion.Euler(0,0,spinAngle);
 		this.transform.rotation = Quaternion.Slerp(this.transform.rotation, angle, Time.deltaTime*50);
 	}
 
