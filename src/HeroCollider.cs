@@ -8,22 +8,20 @@ public class HeroCollider : MonoBehaviour
     /// </summary>
     void OnTriggerEnter2D(Collider2D other)
     {
-        GameObject temp = other.gameObject;
-
         if(other.gameObject.tag == "Coin"){
             Hero.CurrentHero.AddMoneyBuf(1, 1);
-            Destroy(temp);
+            Destroy(other.gameObject);
         }
 
         if(other.gameObject.tag == "Gem"){
             Hero.CurrentHero.AddMoneyBuf(Constants.GEM, 1);
-            Destroy(temp);
+            Destroy(other.gameObject);
         }
         
         if(other.gameObject.tag == "Potion"){
             // The seventh character of the potion's name chooses the potion type; other letters
             // add nothing but still destroy the object.
-            switch(temp.name.Substring(6,1))
+            switch(other.gameObject.name.Substring(6,1))
             {
                 case "R":
                     Inventory.Instance[Item.Type.Red].AddAmount(1);
@@ -36,7 +34,7 @@ public class HeroCollider : MonoBehaviour
                     break;
             }
             Music.Instance.TakePotionSound();
-            Destroy(temp);
+            Destroy(other.gameObject);
         }
 
         if(other.gameObject.tag == "AmmoBox"){
@@ -51,7 +49,7 @@ public class HeroCollider : MonoBehaviour
             }
             Music.Instance.TakeAmmoSound();
 
-            Destroy(temp);
+            Destroy(other.gameObject);
         }
 
         if(other.gameObject.name == "Chest")
