@@ -4,10 +4,6 @@ using GoogleMobileAds.Api;
 
 public class AdmobManager : MonoBehaviour
 {
-		public AdmobManager ()
-		{
-		}
-
 		BannerView bannerView;
 
 		/// <summary>

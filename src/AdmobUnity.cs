@@ -16,10 +16,6 @@ public class AdmobUnity : MonoBehaviour
 		/// </summary>
 		public static bool isBannerShowing;
 
-		public AdmobUnity ()
-		{
-		}
-
 		void Start ()
 		{
 				Initialize ();

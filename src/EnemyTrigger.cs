@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class EnemyTrigger : MonoBehaviour
 {
-	public EnemyTrigger()
-	{
-	}
-
 	/// <summary>
 	/// Starts the parent Enemy's chase only once, and only while the player is not invisible.
 	/// </summary>
@@ -19,9 +15,8 @@ public class EnemyTrigger : MonoBehaviour
 			}
 			base.transform.parent.GetComponent<Enemy>().TriggerMove = true;
 			base.transform.parent.GetComponent<Enemy>().StartCoroutine(base.transform.parent.GetComponent<Enemy>().UpdatingPathToHero());
-			Animator component = base.transform.parent.GetComponent<Animator>();
 			// Keeps the attack animation playing instead of forcing the walk state.
-			if (Animator.StringToHash("Base Layer.attack") != component.GetCurrentAnimatorStateInfo(0).nameHash)
+			if (Animator.StringToHash("Base Layer.attack") != base.transform.parent.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).nameHash)
 			{
 				base.transform.parent.GetComponent<Animator>().SetBool("walk", true);
 			}
