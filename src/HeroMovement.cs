@@ -44,7 +44,7 @@ public class HeroMovement : MonoBehaviour
         }
         HeroAnimator.SetBool("walk", true);
 
-        // With Speed 2 and SPEED_LEVEL_INC 0.1, the base factor is 1.2, multiplied by the potion
+        // With Speed 2 and SPEED_LEVEL_INC 0.05, the base factor is 1.1, multiplied by the potion
         // multiplier kSpeed.
         float speed = (1 + hero.Info.Speed*Constants.SPEED_LEVEL_INC) * hero.kSpeed;
         transform.position = new Vector2(
@@ -66,7 +66,7 @@ public class HeroMovement : MonoBehaviour
 
         HeroAnimator.SetFloat("attackType", 1);
         HeroAnimator.SetBool("attack", true);
-        if(Scrolls.SwordsSpeed1) HeroAnimator.speed = 1 * Constants.SCROLL_SWORDS_FACTOR_SPEED;
+        if(Scrolls.SwordsSpeed1) HeroAnimator.speed = Constants.SCROLL_SWORDS_FACTOR_SPEED;
 
         Music.Instance.SwordSound();
         // Movement freeze and sword lifetime start from the same duration.
