@@ -120,21 +120,21 @@ public class Properties : MonoBehaviour
                     case "Dynamic":
                         GameObject.Find("JoystickDrop").GetComponent<Dropdown>().options[2].text = GetText(id);
                         break;
-                    // Item descriptions go to inventory slots 0 to 4 in this order.
+                    // Each item description goes to its own inventory slot.
                     case "Sur":
-                        Inventory.Instance[0].desription = GetText(id);
+                        Inventory.Instance[Item.Type.Sur].desription = GetText(id);
                         break;
                     case "Kunai":
-                        Inventory.Instance[1].desription = GetText(id);
+                        Inventory.Instance[Item.Type.Kun].desription = GetText(id);
                         break;
                     case "RedPotion":
-                        Inventory.Instance[2].desription = GetText(id);
+                        Inventory.Instance[Item.Type.Red].desription = GetText(id);
                         break;
                     case "GreenPotion":
-                        Inventory.Instance[3].desription = GetText(id);
+                        Inventory.Instance[Item.Type.Green].desription = GetText(id);
                         break;
                     case "BluePotion":
-                        Inventory.Instance[4].desription = GetText(id);
+                        Inventory.Instance[Item.Type.Blue].desription = GetText(id);
                         break;
                     default:
                         // Any other key goes to every object named key + "Text". An empty
