@@ -57,7 +57,7 @@ public class Files : MonoBehaviour
 		zoom
 	}
 
-	// UNTIY METHODS
+	// UNITY METHODS
 	private void Awake()
 	{
 		// Only the first instance becomes the shared Instance; any later Files component leaves it
@@ -82,7 +82,7 @@ public class Files : MonoBehaviour
 	}
 
 
-	// SIMPLE OUPUT AND INPUT METHODS
+	// SIMPLE OUTPUT AND INPUT METHODS
 	private int LoadValueIni(string table, string name, int defaultValue)
 	{
 		// Each call opens and closes the file on its own, so no parser stays open between reads or
